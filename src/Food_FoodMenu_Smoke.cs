@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class Food_FoodMenu_Smoke : Food_FoodMenu
+{
+
+}

@@ -1,0 +1,10 @@
+namespace GameFreamwork
+{
+    public static class DataManager
+    {
+        public static void Init()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,14 @@
+namespace GameFreamwork {
+	using UnityEngine;
+
+	public class SaveData {
+		
+		public SaveData() {
+			Init();
+		}
+
+		public void Init() {
+		
+		}
+	}
+}
