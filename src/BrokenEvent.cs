@@ -31,9 +31,8 @@ public class BrokenEvent : MonoBehaviour
         {
             return;
         }
-        // Pauses, rather than plays, the first DOTweenAnimation found on this object or its
-        // children.
-        GetComponentInChildren<DG.Tweening.DOTweenAnimation>().DOPause();
+        // Plays the first DOTweenAnimation found on this object or its children.
+        GetComponentInChildren<DG.Tweening.DOTweenAnimation>().DOPlay();
     }
 
     public void SetActiveFalse(GameObject obj)

@@ -4,7 +4,6 @@
  * UITransition_2 scene; destroying the object stops the sequence.
  */
 using GameFreamwork;
-using GameFreamwork.SceneSystem;
 using System.Collections;
 using System.Collections.Generic;
 using DG.Tweening;

@@ -137,6 +137,7 @@ public class Level_2_YeWai : LevelBase
     {
         base.StartGame();
         SetSwitchView(new Vector3(-3.3f, 7.6f, -7.5f), new Vector3(39, 21, 0), 0.7f);
+        if (!isStartTip) StartCoroutine(IEWaitTip());
     }
     IEnumerator IEWaitTip()
     {

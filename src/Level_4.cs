@@ -14,7 +14,7 @@ public class Level_4 : LevelBase
     {
         get
         {
-            return 5;
+            return 4;
         }
     }
     /// <summary>

@@ -5,7 +5,6 @@
  */
 using Demo.Levels;
 using Demo.Manager;
-using GameFreamwork.SceneSystem;
 using GameFreamwork.UISystem;
 using UnityEngine;
 using UnityEngine.EventSystems;

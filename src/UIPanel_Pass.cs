@@ -70,6 +70,7 @@ public class UIPanel_Pass : UIPanel
     {
         GameManager.Instance.soundManager.Play(audioClip);
         SetLevelText();
+        StarAnimation();
 
         uIPanel_Menu.SetTimeScale(0.0f);
     }

@@ -9,7 +9,6 @@ using Demo.Manager;
 using GameFreamwork;
 using GameFreamwork.UISystem;
 using DG.Tweening;
-using GameFreamwork.SceneSystem;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using GameFreamwork;
-using Demo.Audio;
 using DG.Tweening;
 
 public class UI_KnifeShop_Ribbon : MonoBehaviour

@@ -30,7 +30,7 @@ namespace GameFreamwork {
 
 		public static void Save(string fileName, SaveData saveData ,bool encrypt = false) {
 			string jsonData = JsonUtility.ToJson(saveData );
-			File.WriteAllText(Path.Combine(savePath , fileName), jsonData );
+			File.WriteAllText(Path.Combine(savePath , fileName), encrypt ? Encrypt(jsonData) : jsonData );
 		}
 
 		private static string Decrypt(string data) {
