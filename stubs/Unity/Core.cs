@@ -564,7 +564,7 @@ namespace UnityEngine
             }
             if (value is IDictionary || type.IsGenericType && type.GetGenericTypeDefinition() == typeof(HashSet<>))
                 return Activator.CreateInstance(type, value);
-            if (!(type.Attributes & TypeAttributes.Serializable) != 0) return null;
+            if (!type.IsSerializable) return null;
             var obj = Activator.CreateInstance(type, true);
             CopyFields(value, obj, map);
             return obj;
@@ -581,7 +581,7 @@ namespace UnityEngine
                 if (t == typeof(string)) f.SetValue(c, "");
                 else if (t.IsArray) f.SetValue(c, Array.CreateInstance(t.GetElementType(), 0));
                 else if (typeof(Object).IsAssignableFrom(t) || t.IsAbstract || t.IsInterface) continue;
-                else if (typeof(IList).IsAssignableFrom(t) || (t.Attributes & TypeAttributes.Serializable) != 0 || t == typeof(AnimationCurve)) f.SetValue(c, Activator.CreateInstance(t, true));
+                else if (typeof(IList).IsAssignableFrom(t) || t.IsSerializable || t == typeof(AnimationCurve)) f.SetValue(c, Activator.CreateInstance(t, true));
             }
         }
     }
