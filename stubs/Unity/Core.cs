@@ -142,6 +142,13 @@ namespace UnityEngine
             Walk(this);
             return list.ToArray();
         }
+        public T[] GetComponents<T>() => components.Where(c => !c.destroyed).OfType<T>().ToArray();
+        public T[] GetComponentsInParent<T>()
+        {
+            var list = new List<T>();
+            for (var t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
+            return list.ToArray();
+        }
         public T GetComponentInParent<T>()
         {
             for (var t = transform; t != null; t = t.parent)
@@ -180,6 +187,8 @@ namespace UnityEngine
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
+        public T[] GetComponents<T>() => go.GetComponents<T>();
+        public T[] GetComponentsInParent<T>() => go.GetComponentsInParent<T>();
         public void SendMessage(string methodName, SendMessageOptions options) => go.SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) => go.SendMessage(methodName, value, options);
     }

@@ -9,6 +9,9 @@ namespace UnityEngine
 {
     public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
 
+    // Set by the scene, as in the inspector: a frozen axis keeps its position.
+    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+
     public static class Physics
     {
         public static Vector3 gravity = new Vector3(0, -9.81f, 0);
@@ -44,6 +47,9 @@ namespace UnityEngine
             if (rb.mass > 0) v += rb.force / rb.mass * dt;
             rb.force = Vector3.zero;
             v *= 1f / (1f + rb.drag * dt);
+            if ((rb.constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
+            if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
+            if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 
             Vector3 pos = rb.position;
             var sc = rb.GetComponent<SphereCollider>();
@@ -107,6 +113,7 @@ namespace UnityEngine
         {
             var cols = new List<Collider>();
             foreach (var c in Object.FindObjectsOfType<Collider>()) if (c.enabled) cols.Add(c);
+            var bodies = cols.ConvertAll(c => c.attachedRigidbody);
 
             var now = new HashSet<(Collider, Collider)>(PairComparer.Instance);
             var order = new List<(Collider, Collider)>();
@@ -115,7 +122,7 @@ namespace UnityEngine
                 {
                     Collider a = cols[i], b = cols[j];
                     if (!a.isTrigger && !b.isTrigger) continue;
-                    Rigidbody ra = a.attachedRigidbody, rb = b.attachedRigidbody;
+                    Rigidbody ra = bodies[i], rb = bodies[j];
                     if (ra == null && rb == null) continue;
                     if (ra != null && ReferenceEquals(ra, rb)) continue;
                     if (!Overlap(a, b, tris)) continue;
@@ -185,6 +192,7 @@ namespace UnityEngine
         public float mass = 1f, drag;
         public bool useGravity = true, isKinematic;
         public Vector3 velocity;
+        public RigidbodyConstraints constraints;
         internal Vector3 force; // accumulated until the next step
 
         public Vector3 position { get => transform.position; set => transform.position = value; }

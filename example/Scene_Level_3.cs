@@ -1,0 +1,13 @@
+using UnityEngine;
+using static Example.Build;
+
+namespace Example
+{
+    public static partial class Scenes
+    {
+        static void Level_3()
+        {
+            var scene = Level();
+        }
+    }
+}
