@@ -22,11 +22,11 @@ namespace Example
             while ((line = Console.ReadLine()) != null && Run(line)) Console.WriteLine(State());
         }
 
-        public static void Start()
+        public static void Start(int scene = 0)
         {
             Scenes.Register();
             Prefabs.Register();
-            Host.Start();
+            Host.Start(scene);
         }
 
         // Runs one typed command; false when the run should end.

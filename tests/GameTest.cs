@@ -1,0 +1,49 @@
+// Each test starts from a fresh world: every object gone, the game's statics set up anew, and a
+// persistent data folder of its own. The world is one a process, so the tests run one at a time.
+using System;
+using System.IO;
+using System.Linq;
+using Example;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    public abstract class GameTest : IDisposable
+    {
+        protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "hole-game-tests", Guid.NewGuid().ToString("N"));
+
+        protected GameTest()
+        {
+            Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
+            Host.echo = false;
+            Fresh();
+        }
+
+        // A new world in the same data folder, as when the game is started again.
+        protected static void Fresh()
+        {
+            Host.Reset();
+            foreach (var type in typeof(GameFreamwork.GameManager).Assembly.GetTypes())
+                type.TypeInitializer?.Invoke(null, null);
+        }
+
+        // Starts the game in a scene of the build list (0 is the title).
+        protected static void Start(int scene = 0) => Program.Start(scene);
+
+        protected static T Find<T>(string name = null) where T : UnityEngine.Object =>
+            UnityEngine.Object.FindObjectsOfType<T>().LastOrDefault(o => name == null || o.name == name);
+
+        protected static string Log => string.Join("\n", Host.log);
+
+        protected static bool Run(params string[] commands) => commands.All(Program.Run);
+
+        public void Dispose()
+        {
+            Host.Reset();
+            if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+        }
+    }
+}

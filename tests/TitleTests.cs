@@ -1,0 +1,33 @@
+using Demo.HoleCore;
+using GameFreamwork;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class TitleTests : GameTest
+    {
+        [Fact]
+        public void StartButtonFliesTheCameraDownAndLoadsTheFirstLevel()
+        {
+            Start();
+            Run("wait 0.1");
+            var manager = GameManager.Instance;
+            Assert.NotNull(manager.sceneLoader);
+            Assert.NotNull(manager.vibrateManager);
+            Assert.Contains("TalkingDataGA.OnStart(YOUR_TALKINGDATA_APP_ID, TalkingData)", Log);
+            Assert.Contains("CallStatic login()", Log);
+            Assert.Contains("play: bgm_标题", Log);
+
+            var image = Find<RectTransform>("Title Image 1");
+            Run("click Start", "wait 2.1");
+            Assert.False(Find<UnityEngine.UI.Button>("Start").enabled);
+            Assert.InRange(Camera.main.transform.eulerAngles.x, 89.5f, 90.5f);
+            Assert.True(image.transform.position.y > 2000);
+            Assert.Equal("Title", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Run("wait 1");
+            Assert.Equal("Level_1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.NotNull(Find<HoleController>());
+        }
+    }
+}
