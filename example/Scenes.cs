@@ -62,7 +62,7 @@ namespace Example
             var way = Quaternion.Euler(0, 299.42f, 0) * Vector3.forward;
             for (int a = 0; a < 2; a++)
             {
-                var area = new global::Level_1.Area { foods = new List<Food>(), unlockNextArea = 0.65f + a };
+                var area = new global::Level_1.Area { foods = new List<Food>(), unlockNextArea = 1 + a };
                 for (int i = 0; i < 2; i++)
                 {
                     var food = Food<Food>("Food " + (a * 2 + i + 1), way * (1 + a * 2 + i), 0.1f, 0.4f, level.transform);
