@@ -106,7 +106,7 @@ namespace Tests
             Run("wait 0.1", "click Menu Start", "wait 1", "drag 0 100 0.2", "wait 0.6");
             Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), (Vector3)Field(camera, "posOffset"));
             Run("drag 0 100 0.2", "wait 0.8");
-            Assert.Equal(0.7f, Find<HoleController>().holeRadius, 3);
+            Assert.Equal(2, LevelManager.Instance.curLevel.SceneFoodList.Count);
             Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), (Vector3)Field(camera, "posOffset"));
             Run("drag 0 100 2.5", "wait 3");
             Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), (Vector3)Field(camera, "posOffset"));
