@@ -59,9 +59,13 @@ namespace Example
                 return false;
             }
             var data = new PointerEventData(EventSystem.current);
-            foreach (var h in button.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
-            button.onClick.Invoke();
-            foreach (var h in button.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            try
+            {
+                foreach (var h in button.GetComponents<IPointerEnterHandler>()) h.OnPointerEnter(data);
+                button.onClick.Invoke();
+                foreach (var h in button.GetComponents<IPointerExitHandler>()) h.OnPointerExit(data);
+            }
+            catch (Exception e) { Debug.LogError(e); }
             Host.Step();
             return true;
         }
@@ -75,7 +79,8 @@ namespace Example
             Host.Step();
             Host.mousePosition = start + new Vector3(dx, dy, 0);
             var data = new PointerEventData(EventSystem.current) { position = Host.mousePosition, delta = new Vector2(dx, dy) };
-            foreach (var h in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().OfType<IDragHandler>().ToList()) h.OnDrag(data);
+            try { foreach (var h in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().OfType<IDragHandler>().ToList()) h.OnDrag(data); }
+            catch (Exception e) { Debug.LogError(e); }
             Host.Run(seconds);
             Host.mouseHeld = false;
             Host.Step();
