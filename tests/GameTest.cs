@@ -1,7 +1,9 @@
 // Each test starts from a fresh world: every object gone, the game's statics set up anew, and a
 // persistent data folder of its own. The world is one a process, so the tests run one at a time.
 using System;
+using System.Collections;
 using System.IO;
+using System.Reflection;
 using System.Linq;
 using Example;
 using UnityEngine;
@@ -13,21 +15,31 @@ namespace Tests
 {
     public abstract class GameTest : IDisposable
     {
-        protected readonly string dataPath = Path.Combine(Path.GetTempPath(), "hole-game-tests", Guid.NewGuid().ToString("N"));
+        // One folder for the test process, emptied before each test: statics that keep its path stay right.
+        protected static readonly string dataPath = Path.Combine(Path.GetTempPath(), "hole-game-tests", Guid.NewGuid().ToString("N"));
 
         protected GameTest()
         {
+            if (Directory.Exists(dataPath)) Directory.Delete(dataPath, true);
+            Directory.CreateDirectory(dataPath);
             Environment.SetEnvironmentVariable("GAME_DATA_PATH", dataPath);
             Host.echo = false;
             Fresh();
         }
 
-        // A new world in the same data folder, as when the game is started again.
+        // A new world in the same data folder, as when the game is started again: the game's static
+        // lists and tables are emptied and its static references to objects dropped.
         protected static void Fresh()
         {
             Host.Reset();
             foreach (var type in typeof(GameFreamwork.GameManager).Assembly.GetTypes())
-                type.TypeInitializer?.Invoke(null, null);
+                foreach (var field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+                {
+                    if (field.IsLiteral || type.ContainsGenericParameters) continue;
+                    if (field.GetValue(null) is IList list) list.Clear();
+                    else if (field.GetValue(null) is IDictionary table) table.Clear();
+                    else if (typeof(UnityEngine.Object).IsAssignableFrom(field.FieldType)) field.SetValue(null, null);
+                }
         }
 
         // Starts the game in a scene of the build list (0 is the title).

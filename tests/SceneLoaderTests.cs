@@ -1,0 +1,80 @@
+using GameFreamwork;
+using GameFreamwork.UISystem;
+using UnityEngine.SceneManagement;
+using Xunit;
+
+namespace Tests
+{
+    public class SceneLoaderTests : GameTest
+    {
+        static string Scene => SceneManager.GetActiveScene().name;
+        static SceneLoader Loader => GameManager.Instance.sceneLoader;
+
+        [Fact]
+        public void LoadsByIndexThroughTheTransition()
+        {
+            Start();
+            Run("wait 0.1");
+            Loader.LoadScene("UITransition_2", null, 1);
+            var fade = Find<SceneTransition_Canves>();
+            Assert.Same(Loader.transform, fade.transform.parent);
+            Run("wait 0.2");
+            Assert.Equal("Level_1", Scene);
+            Assert.Same(fade, Find<SceneTransition_Canves>());
+        }
+
+        [Fact]
+        public void SecondLoadIsRefusedUntilTheFirstEndsThenByNameWorks()
+        {
+            Start();
+            Run("wait 0.1");
+            Loader.LoadScene("", null, 1);
+            Loader.LoadScene("", null, 3);
+            Run("wait 0.5");
+            Assert.Equal("Level_1", Scene);
+            Loader.LoadScene("", "Level_1_YeWai");
+            Run("wait 0.5");
+            Assert.Equal("Level_1_YeWai", Scene);
+        }
+
+        [Fact]
+        public void IndexOutOfRangeLogsAndReturnsToTheTitleWithoutItsPanels()
+        {
+            Start(1);
+            Run("wait 0.1");
+            Assert.NotNull(Find<UIPanel_Menu>());
+            Loader.LoadScene("UITransition_2", null, 10);
+            Run("wait 0.5");
+            Assert.Contains("Error: 超出场景长度,返回第一个场景", Log);
+            Assert.Equal("Title", Scene);
+            Assert.Null(Find<UIPanel_Menu>());
+        }
+
+        [Fact]
+        public void PreloadedSceneWaitsUntilItIsLoaded()
+        {
+            Start();
+            Run("wait 0.1");
+            Loader.PreloadScene("Level_1");
+            Run("wait 1");
+            Assert.Equal("Title", Scene);
+            Loader.LoadScene("", "Level_1");
+            Run("wait 0.1");
+            Assert.Equal("Level_1", Scene);
+            Assert.Empty(Loader.sceneDict);
+        }
+
+        [Fact]
+        public void ModulesNotKeptAcrossUnloadsGoWithTheScene()
+        {
+            Start(1);
+            Run("wait 0.1");
+            var menu = Find<UIPanel_Menu>();
+            var tips = UIManager.Instance.LoadModule<UIPanel_Tips>("UI/Panel_Tips_02");
+            Run("key F2", "wait 0.5");
+            Assert.True(tips == null);
+            Assert.False(UIManager.Instance.moduleDict.ContainsKey("UI/Panel_Tips_02"));
+            Assert.Same(menu, Find<UIPanel_Menu>());
+        }
+    }
+}

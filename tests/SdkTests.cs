@@ -1,0 +1,48 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+namespace Tests
+{
+    public class SdkTests : GameTest
+    {
+        const string Sdk = "AndroidJavaClass com.unity3d.player.SDK.CallStatic ";
+
+        [Fact]
+        public void AdsAndCommitLogReachTheJavaSdk()
+        {
+            PelraNixSDK.PreloadVideoAd();
+            PelraNixSDK.ShowVideoAd();
+            PelraNixSDK.PreloadInterAd();
+            PelraNixSDK.ShowInterAd();
+            PelraNixSDK.CommitLog("open");
+            PelraNixSDK.CommitLog("pass", new Dictionary<string, object> { { "level", "第1关" }, { "time", 12 } });
+            Assert.Equal(new[] {
+                Sdk + "preloadVideoAd()", Sdk + "showVideoAd()", Sdk + "preloadInterAd()", Sdk + "showInterAd()",
+                Sdk + "logTrackEvent(open, {})", Sdk + "logTrackEvent(pass, {\"level\":\"第1关\",\"time\":12})" }, Host.log);
+        }
+
+        [Fact]
+        public void PassingALevelCommitsItsTime()
+        {
+            Start(1);
+            Run("wait 0.1", "click Menu Start", "wait 1", "drag 0 300 3");
+            Assert.Contains(Sdk + "logTrackEvent(第1关过关, {\"通关时间\":", Log);
+        }
+
+        [Fact]
+        public void TitleSdkObjectVibratesOnPressAndParsesTheVideoCallback()
+        {
+            Start();
+            Run("wait 0.1");
+            Assert.Contains("AndroidJavaClass com.game.util.UnityAndroidVibrator.CallStatic instance()", Log);
+            Assert.DoesNotContain("VibrateForGivenDuration", Log);
+            Run("drag 0 0 0.1");
+            Assert.Contains("AndroidJavaObject com.game.util.UnityAndroidVibrator.instance().Call VibrateForGivenDuration(10)\n震动", Log);
+            var user = Find<UserData>("SDK");
+            user.onVideoAdCallback("true");
+            Assert.Throws<FormatException>(() => user.onVideoAdCallback("maybe"));
+        }
+    }
+}
