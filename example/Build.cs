@@ -54,6 +54,15 @@ namespace Example
             return food;
         }
 
+        // A food under the level that, like most, plays the eat sound and leaves smoke when eaten.
+        public static T Dish<T>(Component level, string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
+        {
+            var food = Food<T>(name, position, value, size, level.transform);
+            food.audioClip = Clip("sound_吃");
+            food.eatEffect = Effect("烟雾");
+            return food;
+        }
+
         public static T Prefab<T>(Func<T> build) where T : UnityEngine.Object => Host.Asset(build);
 
         public static Effect Effect(string name, float delay = 1) => Prefab(() =>

@@ -17,23 +17,14 @@ namespace Example
             var scene = Level();
             var level = Add<Level_1_YeWai>("Level");
             level.bgm = Clip("bgm_关卡", 60);
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Put<T>(string name, Vector3 position, float value = 0.1f) where T : Food
-            {
-                var food = Food<T>(name, position, value, 0.4f, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
             var way = Quaternion.Euler(0, 348.79f, 0) * Vector3.forward;   // the start view's yaw
             var left = Quaternion.Euler(0, 258.79f, 0) * Vector3.forward;  // the second area view's yaw
-            Put<Food>("Food 1", way * 1.5f);
-            var step1 = Put<Food>("Step 1", way * 2.5f);
-            Put<Food>("Food 2", way * 3.5f);
-            var step2 = Put<Food>("Step 2", way * 1.9f + left * 1.5f);
-            level.lastFood = Put<Food>("Last Food", way * 1.9f + left * 3.2f, 0.2f);
+            Dish<Food>(level, "Food 1", way * 1.5f);
+            var step1 = Dish<Food>(level, "Step 1", way * 2.5f);
+            Dish<Food>(level, "Food 2", way * 3.5f);
+            var step2 = Dish<Food>(level, "Step 2", way * 1.9f + left * 1.5f);
+            level.lastFood = Dish<Food>(level, "Last Food", way * 1.9f + left * 3.2f, 0.2f);
             level.stepFood = new Food[] { step1, step2 };
             level.stepRadius = new[] { 0.65f, 0.85f };
 

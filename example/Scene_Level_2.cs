@@ -16,19 +16,11 @@ namespace Example
             var scene = Level();
             var level = Add<Level_2>("Level");
             var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Put<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
             var way = Quaternion.Euler(0, 330.88f, 0) * Vector3.forward; // the start view's yaw
             var side = Quaternion.Euler(0, 45, 0) * Vector3.forward;     // where the cooked food is thrown
 
-            var firePot = Put<Food_FoodMenu>("Fire Pot", way * 1.5f);
+            var firePot = Dish<Food_FoodMenu>(level, "Fire Pot", way * 1.5f);
             firePot.foodEnum = FoodEnum.Fire;
             firePot.newFood = Prefab(() =>
             {
@@ -42,7 +34,7 @@ namespace Example
                 return skin;
             });
 
-            var cooking = Put<Food_CanCookingFood>("Cooking Pot", way * 3.2f, 0.1f, 0.5f);
+            var cooking = Dish<Food_CanCookingFood>(level, "Cooking Pot", way * 3.2f, 0.1f, 0.5f);
             cooking.audioClip = Clip("sound_锅"); // the fire skin swaps it for its own
             cooking.cookingAmount = 2;
             cooking.delayCookingTime = 0.2f;
@@ -64,7 +56,7 @@ namespace Example
             }));
 
             var treePosition = way * 4.1f + side * 3.5f;
-            var tree = Put<Food_CanFireFood>("Tree", treePosition, 0.3f, 0.8f);
+            var tree = Dish<Food_CanFireFood>(level, "Tree", treePosition, 0.3f, 0.8f);
             // A small trigger that stays on when burning turns the tree's collider off, so the burnt tree is still eaten.
             var keep = tree.gameObject.AddComponent<SphereCollider>();
             keep.isTrigger = true;

@@ -18,20 +18,11 @@ namespace Example
             var scene = Level();
             var level = Add<Level_2_YeWai>("Level");
             level.daoshui = Clip("sound_倒水");
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Put<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
             var way = Quaternion.Euler(0, 21, 0) * Vector3.forward;   // the start view's yaw
             var side = Quaternion.Euler(0, 111, 0) * Vector3.forward; // the first area view's yaw
 
-            var pot = Put<Food_FoodMenu_Water>("Water Pot", way * 1.2f + side * 0.5f);
+            var pot = Dish<Food_FoodMenu_Water>(level, "Water Pot", way * 1.2f + side * 0.5f);
             pot.impacted = false;
             pot.meshRenderer = pot.GetComponent<MeshRenderer>();
             pot.meshRenderer.material = Mat(new Color(0.2f, 0.4f, 1));
@@ -51,7 +42,7 @@ namespace Example
             level.tipWaitTime = 1;
 
             var treePosition = way * 3.5f;
-            var tree = Put<Food_CanGrowingFood>("Tree", treePosition, 0.5f, 1);
+            var tree = Dish<Food_CanGrowingFood>(level, "Tree", treePosition, 0.5f, 1);
             tree.impacted = false;
             tree.meshRenderer = tree.GetComponent<MeshRenderer>();
             tree.growthTimes = 1;
@@ -61,7 +52,7 @@ namespace Example
             for (int i = 0; i < 3; i++)
             {
                 var at = treePosition + side * (2 + 0.8f * i);
-                tree.foods[i] = Put<Food>("Fruit " + (i + 1), at);
+                tree.foods[i] = Dish<Food>(level, "Fruit " + (i + 1), at);
                 tree.foods[i].gameObject.SetActive(false);
                 tree.effect[i] = Add<Effect>("Grow Effect " + (i + 1), level.transform, at);
                 Obj("Particles", tree.effect[i].transform, default, typeof(ParticleSystem));
@@ -69,9 +60,9 @@ namespace Example
             }
 
             level.holeCollider = Obj("Hole Collider", scene.hole.holeRig.transform, default, typeof(SphereCollider));
-            level.stepFood = new Food[] { Put<Food>("Step", treePosition + side * 1.2f - way * 0.3f) };
+            level.stepFood = new Food[] { Dish<Food>(level, "Step", treePosition + side * 1.2f - way * 0.3f) };
             level.stepRadius = new[] { 0.65f };
-            level.lastFood = Put<Food>("Last Food", treePosition - side * 1.4f - way * 0.5f, 0.2f);
+            level.lastFood = Dish<Food>(level, "Last Food", treePosition - side * 1.4f - way * 0.5f, 0.2f);
             level.area = new List<global::Level_2_YeWai.Area>
             {
                 new global::Level_2_YeWai.Area { unlockNextAreaRadius = 0.65f, offset = new Vector3(-7.5f, 7.6f, 3.3f), rotation = new Vector3(39, 111, 0), time = 1 },

@@ -14,20 +14,11 @@ namespace Example
         {
             var scene = Level();
             var level = Add<Level_3>("Level");
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Put<T>(string name, Vector3 position, float value = 0.1f) where T : Food
-            {
-                var food = Food<T>(name, position, value, 0.4f, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
             var way = Quaternion.Euler(0, 347, 0) * Vector3.forward;  // the start view's yaw (the area view's too)
             var right = Quaternion.Euler(0, 77, 0) * Vector3.forward;
 
-            var gravitation = Put<Food_Gravitation>("Gravitation", way * 1.2f);
+            var gravitation = Dish<Food_Gravitation>(level, "Gravitation", way * 1.2f);
             gravitation.audioClip = Clip("sound_磁铁");
             gravitation.skin = Prefab(() =>
             {
@@ -41,14 +32,14 @@ namespace Example
 
             level.area = new List<global::Level_3.Area>
             {
-                new global::Level_3.Area { foods = new List<Food> { gravitation, Put<Food>("Food 1", way * 2.4f) }, unlockNextArea = 5 },
+                new global::Level_3.Area { foods = new List<Food> { gravitation, Dish<Food>(level, "Food 1", way * 2.4f) }, unlockNextArea = 5 },
                 new global::Level_3.Area
                 {
                     foods = new List<Food>
                     {
-                        Put<Food>("Food 2", way * 3.6f + right * 1.3f),
-                        Put<Food>("Food 3", way * 3.6f - right * 1.3f),
-                        Put<Food>("Food 4", way * 4.8f + right * 1.5f),
+                        Dish<Food>(level, "Food 2", way * 3.6f + right * 1.3f),
+                        Dish<Food>(level, "Food 3", way * 3.6f - right * 1.3f),
+                        Dish<Food>(level, "Food 4", way * 4.8f + right * 1.5f),
                     },
                     unlockNextArea = 5,
                 },

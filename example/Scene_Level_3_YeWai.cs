@@ -18,22 +18,13 @@ namespace Example
             var level = Add<Level_3_YeWai>("Level");
             var view = Quaternion.Euler(0, 21, 0); // the yaw StartGame turns the camera to
             Vector3 At(float ahead, float right) => view * new Vector3(right, 0, ahead);
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Eat<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
-            Eat<Food>("Mushroom", At(1.2f, 0));
+            Dish<Food>(level, "Mushroom", At(1.2f, 0));
 
             // The bonfire: two logs and the meat on them, held in place until touched by a big enough hole.
-            var logs = new[] { Eat<Food>("Bonfire Log 1", At(4.5f, 0.9f), 0.05f), Eat<Food>("Bonfire Log 2", At(4.9f, 1.25f), 0.05f) };
+            var logs = new[] { Dish<Food>(level, "Bonfire Log 1", At(4.5f, 0.9f), 0.05f), Dish<Food>(level, "Bonfire Log 2", At(4.9f, 1.25f), 0.05f) };
             var flame = Obj("Bonfire Flame", logs[0].transform, Vector3.up, typeof(ParticleSystem));
-            var meat = Eat<Food>("Meat", At(4.5f, 0.9f) + Vector3.up * 0.4f, 0.1f);
+            var meat = Dish<Food>(level, "Meat", At(4.5f, 0.9f) + Vector3.up * 0.4f, 0.1f);
             level.bonfire = new[] { logs[0], logs[1], meat };
             foreach (var food in level.bonfire)
             {
@@ -67,12 +58,12 @@ namespace Example
             level.home = Obj("Ant Nest", level.transform, At(7.5f, 4.5f) + Vector3.up * 0.1f).transform;
             level.meet = Obj("Meat Point", level.transform, At(4.5f, 0.9f) + Vector3.up * 0.2f).transform;
 
-            Eat<Food>("Corn", At(6.5f, 0));
-            var pumpkin = Eat<Food>("Pumpkin", At(10, 0), 0.15f, 0.8f);
+            Dish<Food>(level, "Corn", At(6.5f, 0));
+            var pumpkin = Dish<Food>(level, "Pumpkin", At(10, 0), 0.15f, 0.8f);
             level.stepFood = new Food[] { pumpkin };
             level.stepRadius = new[] { 0.7f };
             level.area.Add(new global::Level_3_YeWai.Area { unlockNextAreaRadius = 0.7f, offset = new Vector3(-3.5f, 12, -9), rotation = new Vector3(40, 17.2f, 0) });
-            level.lastFood = Eat<Food>("Watermelon", At(2.5f, 1.3f), 0.2f, 0.6f);
+            level.lastFood = Dish<Food>(level, "Watermelon", At(2.5f, 1.3f), 0.2f, 0.6f);
 
             var tips = Button("Tips", null);
             var tipsButton = tips.gameObject.AddComponent<TpisButton>();

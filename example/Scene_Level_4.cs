@@ -17,17 +17,8 @@ namespace Example
             var level = Add<Level_4>("Level");
             var view = Quaternion.Euler(0, 39.7f, 0); // the yaw StartGame turns the camera to
             Vector3 At(float ahead, float right) => view * new Vector3(right, 0, ahead);
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Eat<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
-            var electric = Eat<Food_FoodMenu_Electric>("Battery", At(1.2f, 0));
+            var electric = Dish<Food_FoodMenu_Electric>(level, "Battery", At(1.2f, 0));
             electric.foodEnum = FoodEnum.Electric;
             electric.meshRenderer = electric.GetComponent<MeshRenderer>();
             electric.Offset = new Vector2(0, 0.02f);
@@ -42,10 +33,10 @@ namespace Example
                 return skin;
             });
 
-            Eat<Food>("Bulb", At(2.5f, 0));
+            Dish<Food>(level, "Bulb", At(2.5f, 0));
 
             // The window: charged, its skin opens (grows), plays its sound and blows light food away.
-            var window = Eat<Food_CanChargeFood>("Window", At(4.5f, 0), 0.1f, 0.5f);
+            var window = Dish<Food_CanChargeFood>(level, "Window", At(4.5f, 0), 0.1f, 0.5f);
             window.tweenAnimation = Tween(Obj("Window Pane", window.transform, Vector3.up * 0.5f).transform,
                 DOTweenAnimationType.Rotate, new Vector3(0, 90, 0)).GetComponent<DOTweenAnimation>();
             var windowSkin = Obj("Window Skin", window.transform, default, typeof(SphereCollider), typeof(FoodSkin_Window));
@@ -56,14 +47,14 @@ namespace Example
             windowSkin.GetComponent<FoodSkin_Window>().tweenAnimation = Tween(windowSkin.transform,
                 DOTweenAnimationType.Scale, Vector3.one, 0.5f).GetComponent<DOTweenAnimation>();
             window.foodSkin_Window = windowSkin;
-            Eat<Food>("Paper", At(5.2f, 0)).GetComponent<Rigidbody>().drag = 2;
+            Dish<Food>(level, "Paper", At(5.2f, 0)).GetComponent<Rigidbody>().drag = 2;
 
-            var fridge = Eat<Food>("Fridge", At(7.5f, 0), 0.15f, 0.8f);
+            var fridge = Dish<Food>(level, "Fridge", At(7.5f, 0), 0.15f, 0.8f);
             level.stepFood = new Food[] { fridge };
             level.stepRadius = new[] { 0.7f };
             level.area.Add(new global::Level_4.Area { unlockNextArea = 0.8f, offset = new Vector3(-5, 9, -6), rotation = new Vector3(40, 39.7f, 0) });
 
-            var lamp = Eat<Food_HangingFood>("Lamp", At(10, 0) + Vector3.up * 2, 0.1f, 0.5f);
+            var lamp = Dish<Food_HangingFood>(level, "Lamp", At(10, 0) + Vector3.up * 2, 0.1f, 0.5f);
             lamp.impacted = false;
             level.hangingFood = lamp;
         }

@@ -14,16 +14,8 @@ namespace Example
         {
             var scene = Level();
             var level = Add<Level_4_YeWai>("Level");
-            Vector3 At(float ahead, float right) => new Vector3(right, 0, ahead); // StartGame looks straight ahead
             var eat = Clip("sound_吃");
-            var puff = Effect("烟雾");
-            T Eat<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = puff;
-                return food;
-            }
+            Vector3 At(float ahead, float right) => new Vector3(right, 0, ahead); // StartGame looks straight ahead
             // A skin that the hole wears: particles and a sound as it appears.
             GameObject Skin<T>(string name, string sound) where T : Component => Prefab(() =>
             {
@@ -35,13 +27,13 @@ namespace Example
 
             // The menu foods stay (not destroyed) after being eaten: the level looks for the other one when
             // the second is eaten.
-            var smoke = Eat<Food_FoodMenu_Smoke>("Charcoal", At(1.2f, 0));
+            var smoke = Dish<Food_FoodMenu_Smoke>(level, "Charcoal", At(1.2f, 0));
             smoke.newFood = Skin<Skin_Smoke>("Skin_Smoke", "sound_冒烟");
             smoke.isDestroy = false;
-            Eat<Food>("Sausage", At(2.5f, 0));
+            Dish<Food>(level, "Sausage", At(2.5f, 0));
 
             // The cola hangs on until the hole is big enough; on the floor it spouts and charges the oil.
-            var cola = Eat<Food_ExplodeFood>("Cola", At(4, 1.5f) + Vector3.up * 0.3f);
+            var cola = Dish<Food_ExplodeFood>(level, "Cola", At(4, 1.5f) + Vector3.up * 0.3f);
             cola.impacted = false;
             cola.explodeRig = Prefab(() =>
             {
@@ -55,7 +47,7 @@ namespace Example
             level.stepFood = new Food[] { cola };
             level.stepRadius = new[] { 0.65f };
 
-            var oil = Eat<Food_FoodMenu_Oil>("Oil", At(8, 0));
+            var oil = Dish<Food_FoodMenu_Oil>(level, "Oil", At(8, 0));
             oil.newFood = Skin<Skin_Oil>("Skin_Oil", "sound_油");
             oil.isDestroy = false;
             var sensor = Obj("Cola Floor Sensor", cola.transform, default, typeof(SphereCollider));
@@ -66,7 +58,7 @@ namespace Example
             broken.unityEvent.AddListener(oil.Charge);
 
             level.area.Add(new global::Level_4_YeWai.Area { unlockNextAreaRadius = 0.75f, offset = new Vector3(0, 12, -9.5f), rotation = new Vector3(44, 0, 0) });
-            level.lastFood = Eat<Food>("Pizza", At(10, 0), 0.2f, 0.6f);
+            level.lastFood = Dish<Food>(level, "Pizza", At(10, 0), 0.2f, 0.6f);
         }
     }
 }

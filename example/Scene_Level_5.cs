@@ -16,18 +16,9 @@ namespace Example
             var scene = Level();
             var level = Add<Level_5>("Level");
             Vector3 Way(float yaw, Vector3 from, float ahead) => from + Quaternion.Euler(0, yaw, 0) * Vector3.forward * ahead;
-            var eat = Clip("sound_吃");
-            var smoke = Effect("烟雾");
-            T Eat<T>(string name, Vector3 position, float value = 0.1f, float size = 0.4f) where T : Food
-            {
-                var food = Food<T>(name, position, value, size, level.transform);
-                food.audioClip = eat;
-                food.eatEffect = smoke;
-                return food;
-            }
 
             var area = new global::Level_5.Area { foods = new List<Food>(), unlockNextArea = 0.9f };
-            var cannon = Eat<Food_FoodMenu>("Cannon", Way(40, default, 1.2f));
+            var cannon = Dish<Food_FoodMenu>(level, "Cannon", Way(40, default, 1.2f));
             cannon.newFood = Prefab(() =>
             {
                 var gun = Add<Skin_Gun>("Skin_Gun");
@@ -42,7 +33,7 @@ namespace Example
             for (int i = 0; i < 3; i++)
             {
                 // Heavy balls: the gun's push (expForce × power) sends them up at about 10 m/s.
-                var ball = Eat<Food_Bullet>("Cannonball " + (i + 1), Way(40, default, 2.2f + i * 0.7f), 0.05f, 0.3f);
+                var ball = Dish<Food_Bullet>(level, "Cannonball " + (i + 1), Way(40, default, 2.2f + i * 0.7f), 0.05f, 0.3f);
                 ball.isDestroy = false;
                 ball.GetComponent<Rigidbody>().mass = 30;
                 ball.GetComponent<Rigidbody>().drag = 1;
@@ -53,11 +44,11 @@ namespace Example
             level.area.Add(area);
 
             var turn = Way(40, default, 4.5f);
-            Eat<Food>("Cake", Way(120, turn, 1.4f));
-            var barrel = Eat<Food>("Barrel", Way(120, turn, 5.5f), 0.15f, 0.8f);
+            Dish<Food>(level, "Cake", Way(120, turn, 1.4f));
+            var barrel = Dish<Food>(level, "Barrel", Way(120, turn, 5.5f), 0.15f, 0.8f);
             level.stepFood = new Food[] { barrel };
             level.stepRadius = new[] { 0.74f };
-            Eat<Food>("Donut", Way(120, turn, 7));
+            Dish<Food>(level, "Donut", Way(120, turn, 7));
         }
     }
 }

@@ -63,13 +63,7 @@ namespace Example
             for (int a = 0; a < 2; a++)
             {
                 var area = new global::Level_1.Area { foods = new List<Food>(), unlockNextArea = 1 + a };
-                for (int i = 0; i < 2; i++)
-                {
-                    var food = Food<Food>("Food " + (a * 2 + i + 1), way * (1 + a * 2.5f + i), 0.1f, 0.4f, level.transform);
-                    food.audioClip = Clip("sound_吃");
-                    food.eatEffect = Effect("烟雾");
-                    area.foods.Add(food);
-                }
+                for (int i = 0; i < 2; i++) area.foods.Add(Dish<Food>(level, "Food " + (a * 2 + i + 1), way * (1 + a * 2.5f + i)));
                 level.area.Add(area);
             }
             var teaching = Ui("Panel_Teaching", null).gameObject.AddComponent<UIPanel_Teaching>();
