@@ -39,7 +39,7 @@ namespace Example
             {
                 case "click": Click(string.Join(" ", words.Skip(1))); break;
                 case "drag": Drag(Number(1), Number(2), Number(3)); break;
-                case "key": Key(Enum.Parse<KeyCode>(words[1], true)); break;
+                case "key" when Enum.TryParse<KeyCode>(words[1], true, out var key): Key(key); break;
                 case "wait": Host.Run(Number(1)); break;
                 case "quit": return false;
                 default: Console.WriteLine("commands: click NAME, drag DX DY SECONDS, key NAME, wait SECONDS, quit"); break;
