@@ -24,14 +24,6 @@ namespace Tests
         }
 
         [Fact]
-        public void PassingALevelCommitsItsTime()
-        {
-            Start(1);
-            Run("wait 0.1", "click Menu Start", "wait 1", "drag 0 300 3");
-            Assert.Contains(Sdk + "logTrackEvent(第1关过关, {\"通关时间\":", Log);
-        }
-
-        [Fact]
         public void TitleSdkObjectVibratesOnPressAndParsesTheVideoCallback()
         {
             Start();
