@@ -25,10 +25,10 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => !IsNull(o);
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, false, null);
-        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, true, null);
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, null, false, (position, rotation));
-        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Clone(original, parent, true, (position, rotation));
+        public static T Instantiate<T>(T original) where T : Object => Clone(original, null, null);
+        public static T Instantiate<T>(T original, Transform parent) where T : Object => Clone(original, parent, null);
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object => Clone(original, null, (position, rotation));
+        public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object => Clone(original, parent, (position, rotation));
 
         public static void Destroy(Object obj, float t = 0) { if (obj) Lifecycle.destroyQueue.Add((obj, Time.time + t)); }
         public static void DestroyImmediate(Object obj) => Lifecycle.DestroyNow(obj);
@@ -43,7 +43,7 @@ namespace UnityEngine
         public static T[] FindObjectsOfType<T>() where T : Object =>
             live.Where(g => !g.destroyed && g.activeInHierarchy).SelectMany(g => g.components).OfType<T>().Where(c => c).ToArray();
 
-        static T Clone<T>(T original, Transform parent, bool hasParent, (Vector3, Quaternion)? pose) where T : Object
+        static T Clone<T>(T original, Transform parent, (Vector3, Quaternion)? pose) where T : Object
         {
             if (original is Mesh mesh) return (T)(Object)mesh.Copy();
             var source = original as GameObject ?? ((Component)(Object)original).gameObject;
@@ -53,7 +53,7 @@ namespace UnityEngine
             copy.name = source.name + "(Clone)";
             foreach (var pair in map.ToList())
                 if (pair.Key is Component c && !(c is Transform)) Copier.CopyFields(c, (Component)pair.Value, map);
-            if (hasParent) copy.transform.SetParent(parent, false);
+            copy.transform.SetParent(parent, false);
             if (pose.HasValue) { copy.transform.position = pose.Value.Item1; copy.transform.rotation = pose.Value.Item2; }
             Lifecycle.defer--;
             Lifecycle.Flush();
@@ -149,15 +149,7 @@ namespace UnityEngine
             for (var t = transform; t != null; t = t.parent) list.AddRange(t.gameObject.GetComponents<T>());
             return list.ToArray();
         }
-        public T GetComponentInParent<T>()
-        {
-            for (var t = transform; t != null; t = t.parent)
-            {
-                var c = t.gameObject.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return default;
-        }
+        public T GetComponentInParent<T>() => GetComponentsInParent<T>().FirstOrDefault();
 
         public void SendMessage(string methodName, SendMessageOptions options) => SendMessage(methodName, null, options);
         public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
@@ -436,9 +428,7 @@ namespace UnityEngine
             if (obj is Component comp && !(comp is Transform))
             {
                 Sleep(comp);
-                if (comp.awoken) Send(comp, "OnDestroy");
-                if (comp is MonoBehaviour mb) mb.StopAllCoroutines();
-                comp.destroyed = true;
+                End(comp);
                 comp.go.components.Remove(comp);
                 return;
             }
@@ -447,12 +437,7 @@ namespace UnityEngine
             void Kill(GameObject g)
             {
                 foreach (var ch in g.transform.children.ToList()) Kill(ch.gameObject);
-                foreach (var c in g.components.ToList())
-                {
-                    if (c.awoken) Send(c, "OnDestroy");
-                    if (c is MonoBehaviour mb) mb.StopAllCoroutines();
-                    c.destroyed = true;
-                }
+                foreach (var c in g.components.ToList()) End(c);
                 g.destroyed = true;
                 Object.live.Remove(g);
             }
@@ -461,20 +446,30 @@ namespace UnityEngine
             go.transform.parentT = null;
         }
 
+        static void End(Component c)
+        {
+            if (c.awoken) Send(c, "OnDestroy");
+            if (c is MonoBehaviour mb) mb.StopAllCoroutines();
+            c.destroyed = true;
+        }
+
+        // Awoken, alive, enabled and on an active object: it gets Start, FixedUpdate and Update.
+        static bool Runs(Component c) => c.awoken && !c.destroyed && c.go.activeInHierarchy && !(c is Behaviour b && !b.enabled);
+
         static IEnumerable<Component> Running() =>
             Object.live.ToList().Where(g => g.activeInHierarchy).SelectMany(g => g.components.ToList());
 
-        static void SendAll(string name, bool needStarted)
+        static void SendAll(string name)
         {
             foreach (var c in Running())
-                if (!c.destroyed && c.go.activeInHierarchy && !(c is Behaviour b && !b.enabled) && c.awoken && (!needStarted || c.started))
+                if (Runs(c) && c.started)
                     Send(c, name);
         }
 
         internal static void Frame()
         {
             foreach (var c in Running())
-                if (!c.started && c.awoken && !c.destroyed && c.go.activeInHierarchy && !(c is Behaviour b && !b.enabled))
+                if (!c.started && Runs(c))
                 {
                     c.started = true;
                     Send(c, "Start");
@@ -485,11 +480,11 @@ namespace UnityEngine
             {
                 Time.fixedAccumulator -= Time.fixedDeltaTime;
                 Time.deltaTime = Time.fixedDeltaTime;
-                SendAll("FixedUpdate", true);
+                SendAll("FixedUpdate");
                 Physics.Simulate(Time.fixedDeltaTime);
             }
             Time.deltaTime = dt;
-            SendAll("Update", true);
+            SendAll("Update");
             foreach (var co in coroutines.ToList())
                 if (co.owner.destroyed) co.done = true;
                 else if (co.Ready()) co.Advance();

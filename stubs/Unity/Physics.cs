@@ -19,15 +19,14 @@ namespace UnityEngine
         const float RestTolerance = 0.05f;
 
         // Trigger pairs overlapping after the last step, in the order they began.
-        static readonly HashSet<(Collider, Collider)> contacts = new HashSet<(Collider, Collider)>(PairComparer.Instance);
         static readonly List<(Collider, Collider)> contactOrder = new List<(Collider, Collider)>();
 
-        internal static void Reset() { contacts.Clear(); contactOrder.Clear(); }
+        internal static void Reset() => contactOrder.Clear();
 
         // Called by Core once per fixed step, after every FixedUpdate.
         internal static void Simulate(float dt)
         {
-            var tris = new Dictionary<MeshCollider, Vector3[]>(RefComparer<MeshCollider>.Instance);
+            var tris = new Dictionary<MeshCollider, Vector3[]>(ReferenceEqualityComparer.Instance);
             var ground = new List<MeshCollider>();
             foreach (var mc in Object.FindObjectsOfType<MeshCollider>())
                 if (mc.enabled && !mc.isTrigger && mc.sharedMesh != null) ground.Add(mc);
@@ -131,10 +130,10 @@ namespace UnityEngine
                 }
 
             // Pairs that parted (or lost a collider) get Exit; the rest Stay, new ones Enter.
-            var prev = new HashSet<(Collider, Collider)>(contacts, PairComparer.Instance);
             var prevOrder = new List<(Collider, Collider)>(contactOrder);
-            Reset();
-            foreach (var p in order) { contacts.Add(p); contactOrder.Add(p); }
+            var prev = new HashSet<(Collider, Collider)>(prevOrder, PairComparer.Instance);
+            contactOrder.Clear();
+            contactOrder.AddRange(order);
             foreach (var p in prevOrder)
                 if (!now.Contains(p) && p.Item1 != null && p.Item2 != null) Send("OnTriggerExit", p);
             foreach (var p in order) Send(prev.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter", p);
@@ -178,13 +177,6 @@ namespace UnityEngine
             public int GetHashCode((Collider, Collider) p) =>
                 RuntimeHelpers.GetHashCode(p.Item1) ^ RuntimeHelpers.GetHashCode(p.Item2);
         }
-    }
-
-    sealed class RefComparer<T> : IEqualityComparer<T> where T : class
-    {
-        internal static readonly RefComparer<T> Instance = new RefComparer<T>();
-        public bool Equals(T a, T b) => ReferenceEquals(a, b);
-        public int GetHashCode(T o) => RuntimeHelpers.GetHashCode(o);
     }
 
     public class Rigidbody : Component
