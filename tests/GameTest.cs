@@ -48,6 +48,14 @@ namespace Tests
         protected static T Find<T>(string name = null) where T : UnityEngine.Object =>
             UnityEngine.Object.FindObjectsOfType<T>().LastOrDefault(o => name == null || o.name == name);
 
+        protected static string Scene => UnityEngine.SceneManagement.SceneManager.GetActiveScene().name;
+
+        protected static Demo.HoleCore.HoleController Hole => Demo.Levels.LevelManager.Instance.holeController;
+
+        // The view the level camera follows the hole from, as the level last switched it.
+        protected static Vector3 View => (Vector3)typeof(Demo.HoleCore.LevelCameraController)
+            .GetField("posOffset", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(Demo.Levels.LevelManager.Instance.levelCamera);
+
         protected static string Log => string.Join("\n", Host.log);
 
         protected static bool Run(params string[] commands) => commands.All(Program.Run);

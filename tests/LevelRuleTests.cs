@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Demo.HoleCore;
 using Demo.Levels;
 using UnityEngine;
@@ -13,9 +12,6 @@ namespace Tests
     {
         class Probe : MonoBehaviour { public System.Action each; void Update() => each(); }
 
-        static HoleController Hole => LevelManager.Instance.holeController;
-        static Vector3 View => (Vector3)typeof(LevelCameraController)
-            .GetField("posOffset", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LevelManager.Instance.levelCamera);
         static bool Passed(int level) => Log.Contains($"logTrackEvent(第{level}关过关");
         static int Plays(string clip) => Host.log.Count(l => l == "play: " + clip);
 

@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using System.Text.RegularExpressions;
 using Demo.HoleCore;
 using Demo.Levels;
@@ -11,9 +10,6 @@ namespace Tests
     // Level_1_YeWai, Level_2, Level_2_YeWai and Level_3 as the start plays them, and the tips panel.
     public class LevelTests : GameTest
     {
-        static HoleController Hole => LevelManager.Instance.holeController;
-        static Vector3 View => (Vector3)typeof(LevelCameraController)
-            .GetField("posOffset", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(LevelManager.Instance.levelCamera);
         static bool Passed => Find<UIPanel_Pass>() != null && Log.Contains("play: sound_过关");
 
         [Fact]

@@ -4,7 +4,6 @@ using DG.Tweening;
 using GameFreamwork;
 using GameFreamwork.UISystem;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -13,7 +12,6 @@ namespace Tests
     // The pass, pause, level-select and tips panels, and the debug keys.
     public class PanelTests : GameTest
     {
-        static string Scene => SceneManager.GetActiveScene().name;
         static bool Open(string name) => Find<UIModule>(name) != null;
         static bool Shown(string name) => Find<RectTransform>(name) != null;
 

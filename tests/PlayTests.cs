@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Demo.HoleCore;
 using Demo.Levels;
 using UnityEngine;
@@ -11,9 +10,6 @@ namespace Tests
     // Starting, steering and eating in Level_1, as the start plays them.
     public class PlayTests : GameTest
     {
-        static object Field(object target, string name) =>
-            target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(target);
-
         static Animator MenuAnimator => Find<UIPanel_Menu>().GetComponentInChildren<Animator>();
 
         [Fact]
@@ -34,7 +30,7 @@ namespace Tests
             Start(1);
             Run("wait 0.1", "drag 0 0 0.1");
             Assert.True(MenuAnimator.GetBool("BoolStart"));
-            Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), (Vector3)Field(LevelManager.Instance.levelCamera, "posOffset"));
+            Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), View);
 
             Fresh();
             Start(1);
@@ -102,22 +98,20 @@ namespace Tests
         public void EatingAnAreaOrOutgrowingItTurnsTheCameraAndEatingAllPasses()
         {
             Start(1);
-            var camera = LevelManager.Instance.levelCamera;
             Run("wait 0.1", "click Menu Start", "wait 1", "drag 0 100 0.2", "wait 0.6");
-            Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), (Vector3)Field(camera, "posOffset"));
+            Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), View);
             Run("drag 0 100 0.2", "wait 0.8");
             Assert.Equal(2, LevelManager.Instance.curLevel.SceneFoodList.Count);
-            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), (Vector3)Field(camera, "posOffset"));
+            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), View);
             Run("drag 0 100 2.5", "wait 3");
-            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), (Vector3)Field(camera, "posOffset"));
+            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), View);
             Assert.Equal(0, Find<HoleController>().holeRadius);
             Assert.True(Find<UIPanel_Pass>());
 
             Fresh();
             Start(1);
-            camera = LevelManager.Instance.levelCamera;
             Run("wait 0.1", "click Menu Start", "key A", "wait 1", "drag 0 100 0.2", "wait 0.6");
-            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), (Vector3)Field(camera, "posOffset"));
+            Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), View);
         }
     }
 }

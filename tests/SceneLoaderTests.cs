@@ -1,13 +1,11 @@
 using GameFreamwork;
 using GameFreamwork.UISystem;
-using UnityEngine.SceneManagement;
 using Xunit;
 
 namespace Tests
 {
     public class SceneLoaderTests : GameTest
     {
-        static string Scene => SceneManager.GetActiveScene().name;
         static SceneLoader Loader => GameManager.Instance.sceneLoader;
 
         [Fact]

@@ -24,9 +24,9 @@ namespace Tests
             Assert.False(Find<UnityEngine.UI.Button>("Start").enabled);
             Assert.InRange(Camera.main.transform.eulerAngles.x, 89.5f, 90.5f);
             Assert.True(image.transform.position.y > 2000);
-            Assert.Equal("Title", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal("Title", Scene);
             Run("wait 1");
-            Assert.Equal("Level_1", UnityEngine.SceneManagement.SceneManager.GetActiveScene().name);
+            Assert.Equal("Level_1", Scene);
             Assert.NotNull(Find<HoleController>());
         }
     }
