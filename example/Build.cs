@@ -33,13 +33,14 @@ namespace Example
 
         public static AnimationCurve Linear() => AnimationCurve.Linear(0, 0, 1, 1);
 
-        public static T Tween<T>(T component, DOTweenAnimationType type, Vector3 end, float duration = 0.5f, bool autoPlay = false) where T : Component
+        public static T Tween<T>(T component, DOTweenAnimationType type, Vector3 end, float duration = 0.5f, bool autoPlay = false, bool isIndependentUpdate = false) where T : Component
         {
             var tween = component.gameObject.AddComponent<DOTweenAnimation>();
             tween.animationType = type;
             tween.endValueV3 = end;
             tween.duration = duration;
             tween.autoPlay = autoPlay;
+            tween.isIndependentUpdate = isIndependentUpdate;
             return component;
         }
 

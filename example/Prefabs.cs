@@ -56,19 +56,19 @@ namespace Example
             for (int i = 0; i < 3; i++)
             {
                 pass.starImages[i] = Ui("Star Slot " + (i + 1), pass.transform).gameObject.AddComponent<Image>();
-                Tween(Ui("Star " + (i + 1), pass.starImages[i].transform), DOTweenAnimationType.Scale, Vector3.one * 1.2f);
+                Tween(Ui("Star " + (i + 1), pass.starImages[i].transform), DOTweenAnimationType.Scale, Vector3.one * 1.2f, isIndependentUpdate: true);
             }
             var ribbon = Ui("Ribbon", Ui("Ribbons", pass.transform)).gameObject.AddComponent<UI_KnifeShop_Ribbon>();
             ribbon.gameObject.AddComponent<Image>();
             ribbon.sprs = new[] { new Sprite(), new Sprite() };
-            Tween(ribbon, DOTweenAnimationType.LocalMove, new Vector3(0, 500, 0), 0.1f);
+            Tween(ribbon, DOTweenAnimationType.LocalMove, new Vector3(0, 500, 0), 0.1f, isIndependentUpdate: true);
             return pass.gameObject;
         }
 
         static Object Pause()
         {
             var pause = Ui("Panel_Pause", null).gameObject.AddComponent<UIPanel_Pause>();
-            Tween(Ui("Pause Window", pause.transform), DOTweenAnimationType.Scale, Vector3.one);
+            Tween(Ui("Pause Window", pause.transform), DOTweenAnimationType.Scale, Vector3.one, isIndependentUpdate: true).localScale = Vector3.one * 0.5f;
             pause.closeBtn = Button("Pause Close", pause.transform);
             pause.musicBtn = Toggle("Pause Music", pause.transform);
             pause.soundBtn = Toggle("Pause Sound", pause.transform);
@@ -114,7 +114,7 @@ namespace Example
         {
             var tips = Ui("Panel_Tips", null).gameObject.AddComponent<UIPanel_Tips>();
             tips.gameObject.AddComponent<Animator>();
-            tips.tweenAnimation = Tween(Ui("Tips Window", tips.transform), DOTweenAnimationType.LocalMove, Vector3.zero).GetComponent<DOTweenAnimation>();
+            tips.tweenAnimation = Tween(Ui("Tips Window", tips.transform), DOTweenAnimationType.LocalMove, Vector3.zero, isIndependentUpdate: true).GetComponent<DOTweenAnimation>();
             tips.closeBtn = Button("Tips Close", tips.transform);
             return tips.gameObject;
         }

@@ -50,6 +50,7 @@ namespace Example
         // Presses the button as a pointer would: enter, click, exit; only an enabled button that no group blocks.
         public static bool Click(string name)
         {
+            Host.Step(); // a press comes in a later frame than the command before it
             var button = UnityEngine.Object.FindObjectsOfType<Button>().LastOrDefault(b => b.name == name);
             if (button == null || !button.enabled || !button.interactable ||
                 button.GetComponentsInParent<CanvasGroup>().Any(g => !g.interactable))

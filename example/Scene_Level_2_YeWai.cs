@@ -56,6 +56,7 @@ namespace Example
                 tree.foods[i].gameObject.SetActive(false);
                 tree.effect[i] = Add<Effect>("Grow Effect " + (i + 1), level.transform, at);
                 Obj("Particles", tree.effect[i].transform, default, typeof(ParticleSystem));
+                tree.effect[i].poolTypeName = "Grow Effect";
                 tree.effect[i].gameObject.SetActive(false);
             }
 

@@ -1,5 +1,6 @@
 // Stand-in for DOTween (DG.Tweening): the Transform shortcut tweens and the DOTweenAnimation component.
-// Tweens run on scaled game time (Time.deltaTime) and ease with OutQuad, DOTween's default; punches are not eased.
+// Tweens run on scaled game time (Time.deltaTime), a DOTweenAnimation with isIndependentUpdate on unscaled time;
+// they ease with OutQuad, DOTween's default; punches are not eased.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -147,6 +148,7 @@ namespace DG.Tweening
         public bool isRelative;
         public bool autoPlay = true;
         public int loops = 1; // -1 = forever, restarting each loop
+        public bool isIndependentUpdate; // runs on unscaled time, ignoring Time.timeScale
 
         bool captured, playing, paused;
         float elapsed;
@@ -194,7 +196,7 @@ namespace DG.Tweening
         void Update()
         {
             if (!playing || paused) return;
-            elapsed += Time.deltaTime;
+            elapsed += isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
             float p = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
             Apply(DOTweenRunner.OutQuad(p));
             if (p < 1) return;

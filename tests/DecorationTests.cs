@@ -55,9 +55,12 @@ namespace Tests
             Run("wait 1");
             Assert.True(ribbon.transform.localPosition.y < start - 40);
             Assert.False(tween.IsPlaying);
-            Run("wait 9");
-            Assert.True(ribbon.transform.localPosition.y < ribbon.bottom);
-            Assert.True(tween.IsPlaying);
+            float y = start;
+            for (int i = 0; i < 2000 && !tween.IsPlaying; i++) { y = ribbon.transform.localPosition.y; Host.Step(); }
+            Assert.True(y < ribbon.bottom + 5);
+            Run("wait 0.2");
+            Assert.Equal(0, Time.timeScale);
+            Assert.True(ribbon.transform.localPosition.y > 400);
             pass.gameObject.SetActive(false);
             pass.gameObject.SetActive(true);
             Assert.Equal(start, ribbon.transform.localPosition.y);

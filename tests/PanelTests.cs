@@ -38,6 +38,7 @@ namespace Tests
             Assert.True(Shown("Star 1") && !Shown("Star 2"));
             Run("wait 1");
             Assert.True(Shown("Star 3"));
+            Assert.Equal(1.2f, Find<RectTransform>("Star 1").localScale.x, 3);
             Run("click Pass Next", "wait 1");
             Assert.Equal("Level_1_YeWai", Scene);
             Assert.False(Open(UIPanel_Pass.path));
@@ -72,6 +73,8 @@ namespace Tests
             Assert.True(Open(UIPanel_Pause.path));
             Assert.Equal(0, Time.timeScale);
             Assert.True(Find<DOTweenAnimation>("Pause Window").IsPlaying);
+            Run("wait 0.6");
+            Assert.Equal(Vector3.one, Find<RectTransform>("Pause Window").localScale);
             Run("click Pause Music", "click Pause Sound", "click Pause Vibrate");
             Assert.False(GameManager.Instance.musicManager.GetComponent<AudioSource>().enabled);
             Assert.False(GameManager.Instance.soundManager.GetComponent<AudioSource>().enabled);
