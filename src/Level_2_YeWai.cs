@@ -102,7 +102,7 @@ public class Level_2_YeWai : LevelBase
             if (food.GetComponent<Food_CanGrowingFood>())
             {
                 holeCollider.SetActive(true);
-                LevelManager.Instance.levelCamera.SwitchView(area[0].offset, area[areaIndex].rotation, area[areaIndex].time);
+                LevelManager.Instance.levelCamera.SwitchView(area[areaIndex].offset, area[areaIndex].rotation, area[areaIndex].time);
 
             }
         }

@@ -46,6 +46,7 @@ public class Level_5 : LevelBase
     private HoleController holeController;
     private void Start()
     {
+        bulletList.Clear();
         SceneFoodList = FindObjectsOfType<Food>().ToList();
         holeController = LevelManager.Instance.holeController;
         if (stepFood.Length != 0)

@@ -144,6 +144,19 @@ namespace Tests
             Run("drag 0 100 2", "wait 3");
             Assert.Empty(level.SceneFoodList);
             Assert.True(Passed(5));
+
+            // Reloads in the same world, the second with two balls left unshot: only this play's balls are shot.
+            string[] play = { "wait 1", "click Menu Start", "wait 1.5", "drag 0 100 1.2", "wait 2" };
+            Run("click Pass Reload");
+            Run(play);
+            Run("click Fire", "click Menu Reload");
+            Run(play);
+            gun = Assert.Single(Hole.holeCenter.GetComponentsInChildren<Skin_Gun>());
+            var kept = Level_5.bulletList.ToList();
+            Assert.Equal(3, kept.Count);
+            Run("click Fire");
+            Assert.InRange(Vector3.Distance(kept[0].transform.position, gun.fireTransform.position), 0, 1.5f);
+            Assert.True(kept[0].rig.velocity.y > 1);
         }
 
         [Fact]

@@ -95,6 +95,23 @@ namespace Tests
         }
 
         [Fact]
+        public void Level2YeWaiWaterOnTheTreeTurnsTheViewToTheCurrentArea()
+        {
+            Start(4);
+            var level = Find<Level_2_YeWai>();
+            Run("wait 0.6", "click Tips Close", "click Menu Start", "wait 1");
+            Hole.AddHoleRadius(level.area[0].unlockNextAreaRadius - Hole.holeRadius);
+            Run("wait 1");
+            Assert.Equal(level.area[0].offset, View);
+            // The hole touches the pot (new water), then the tree.
+            level.OnFoodTouch(Find<Food_FoodMenu_Water>());
+            level.OnFoodTouch(Find<Food_CanGrowingFood>());
+            Run("wait 1.2");
+            Assert.Equal(level.area[1].offset, View);
+            Assert.Equal(level.area[1].rotation.y, Camera.main.transform.eulerAngles.y, 1);
+        }
+
+        [Fact]
         public void Level3GravitationSkinPullsFoodInAndEatingAllPasses()
         {
             Start(5);
