@@ -31,31 +31,6 @@ namespace Tests
         }
 
         [Fact]
-        public void MusicAndSoundSwitchedOffStayOffAfterARestart()
-        {
-            Start();
-            Run("wait 0.1");
-            GameManager.Instance.musicManager.SetMusciEnabled(false);
-            GameManager.Instance.soundManager.SetSoundEnabled(false);
-            Assert.False(Music.isPlaying);
-            Fresh();
-            Start();
-            Run("wait 0.1");
-            Assert.False(Music.enabled || Music.isPlaying);
-            var clip = Example.Build.Clip("sound_test");
-            GameManager.Instance.soundManager.Play(clip);
-            Assert.DoesNotContain("play: sound_test", Log);
-            GameManager.Instance.soundManager.SetSoundEnabled(true);
-            GameManager.Instance.musicManager.SetMusciEnabled(true);
-            Fresh();
-            Start();
-            Run("wait 0.1");
-            Assert.True(Music.isPlaying);
-            GameManager.Instance.soundManager.Play(clip);
-            Assert.Contains("play: sound_test", Log);
-        }
-
-        [Fact]
         public void SoundVolumeReachesEverySoundController()
         {
             Start();

@@ -8,8 +8,6 @@ namespace Tests
 {
     public class DecorationTests : GameTest
     {
-        static int Plays(string clip) => Host.log.Count(l => l == "play: " + clip);
-
         [Fact]
         public void TitleLabelIsEatenSoundLoopsSplashGoesAndDissolveCycles()
         {

@@ -60,6 +60,11 @@ namespace Tests
 
         protected static bool Run(params string[] commands) => commands.All(Program.Run);
 
+        protected static int Plays(string clip) => Host.log.Count(l => l == "play: " + clip);
+
+        // The pass panel is open and its sound played.
+        protected static bool Passed => Find<UIPanel_Pass>() != null && Log.Contains("play: sound_过关");
+
         public void Dispose()
         {
             Host.Reset();

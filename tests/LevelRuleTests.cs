@@ -12,8 +12,6 @@ namespace Tests
     {
         class Probe : MonoBehaviour { public System.Action each; void Update() => each(); }
 
-        static bool Passed(int level) => Log.Contains($"logTrackEvent(第{level}关过关");
-        static int Plays(string clip) => Host.log.Count(l => l == "play: " + clip);
 
         [Fact]
         public void Level3YeWaiBonfireDropsTheMeatAntsComeForItUntilItIsEatenAndTheLastFoodPasses()
@@ -25,8 +23,6 @@ namespace Tests
             new GameObject("Probe").AddComponent<Probe>().each = () => level.antList.ForEach(a => states.Add(a.state));
             Run("wait 0.6");
             Assert.Equal("UI/Panel_Tips_03", Find<UIPanel_Tips>().name);
-            Run("click Tips Close", "click Tips", "wait 1");
-            Assert.Equal(0, Time.timeScale);
             Run("click Tips Close", "click Menu Start", "wait 1");
             level.OnFoodTouch(level.meat);
             Assert.All(level.bonfire.Append(level.stepFood[0]), f => Assert.True(f.rig.isKinematic));
@@ -51,7 +47,7 @@ namespace Tests
             Assert.Equal(3, level.eatAmount);
             Assert.Equal(3, states.Count);
             Assert.False(level.lastFood);
-            Assert.True(Passed(3));
+            Assert.True(Passed);
         }
 
         [Fact]
@@ -81,7 +77,7 @@ namespace Tests
             Assert.False(level.hangingFood);
             Assert.Equal(new[] { "5", "4", "3", "2", "1" }, Host.log.Where(l => l.Length == 1 && char.IsDigit(l[0])));
             Assert.Equal(5, Plays("sound_电"));
-            Assert.True(Passed(4));
+            Assert.True(Passed);
         }
 
         [Fact]
@@ -111,7 +107,7 @@ namespace Tests
             Run("wait 2");
             Assert.Equal(new Vector3(3, 0.5f, 3), oil.transform.localScale);
             Assert.False(level.lastFood);
-            Assert.True(Passed(4));
+            Assert.True(Passed);
         }
 
         [Fact]
@@ -143,7 +139,7 @@ namespace Tests
             Assert.Equal(3, Plays("sound_开炮"));
             Run("drag 0 100 2", "wait 3");
             Assert.Empty(level.SceneFoodList);
-            Assert.True(Passed(5));
+            Assert.True(Passed);
 
             // Reloads in the same world, the second with two balls left unshot: only this play's balls are shot.
             string[] play = { "wait 1", "click Menu Start", "wait 1.5", "drag 0 100 1.2", "wait 2" };

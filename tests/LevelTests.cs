@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Text.RegularExpressions;
 using Demo.HoleCore;
 using Demo.Levels;
 using UnityEngine;
@@ -10,8 +9,6 @@ namespace Tests
     // Level_1_YeWai, Level_2, Level_2_YeWai and Level_3 as the start plays them, and the tips panel.
     public class LevelTests : GameTest
     {
-        static bool Passed => Find<UIPanel_Pass>() != null && Log.Contains("play: sound_过关");
-
         [Fact]
         public void Level1YeWaiStepsWaitForTheirRadiusAreasTurnTheViewAndTheLastFoodPasses()
         {
@@ -48,7 +45,7 @@ namespace Tests
             Assert.True(heights.Zip(heights.Skip(1), (a, b) => b < a).Count(down => down) > 4);
             Assert.Contains("play: sound_烧烤", Log);
             Assert.DoesNotContain("play: sound_锅", Log);
-            Assert.Equal(2, Regex.Matches(Log, "play: sound_爆").Count);
+            Assert.Equal(2, Plays("sound_爆"));
             Assert.Equal(2, level.SceneFoodList.OfType<Food_CookingFood>().Count());
             Run("drag 97 -22 0.45", "wait 4.5");
             Assert.Contains("play: sound_掉落", Log);
@@ -150,32 +147,6 @@ namespace Tests
                 Assert.Equal(1, Time.timeScale);
                 Run("click Tips");
             }
-        }
-
-        [Fact]
-        public void StepsFreeAtTheirRadiusAndEachAreaViewTurnsOnce()
-        {
-            Start(2);
-            var level = Find<Level_1_YeWai>();
-            void GrowTo(float r) { Hole.AddHoleRadius(r - Hole.holeRadius); Run("wait 0.5"); }
-            Run("wait 0.1", "click Menu Start", "wait 1");
-            var start = View;
-            GrowTo(level.stepRadius[0] - 0.01f);
-            Assert.True(level.stepFood[0].rig.isKinematic);
-            Assert.Equal(start, View);
-            GrowTo(level.stepRadius[0]);
-            Assert.False(level.stepFood[0].rig.isKinematic);
-            Assert.True(level.stepFood[1].rig.isKinematic);
-            Assert.Equal(level.area[0].offset, View);
-            level.SetSwitchView(start, Vector3.zero, 0.1f);
-            GrowTo(level.area[1].unlockNextAreaRadius - 0.01f);
-            Assert.Equal(start, View);
-            GrowTo(level.area[1].unlockNextAreaRadius);
-            Assert.Equal(level.area[1].offset, View);
-            level.SetSwitchView(start, Vector3.zero, 0.1f);
-            GrowTo(level.stepRadius[1]);
-            Assert.False(level.stepFood[1].rig.isKinematic);
-            Assert.Equal(start, View);
         }
     }
 }

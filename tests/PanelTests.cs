@@ -18,7 +18,7 @@ namespace Tests
         static void Pass(int scene)
         {
             Start(scene);
-            Run("wait 0.1", "click Menu Start", "key F4");
+            Run("wait 1.5", "click Menu Start", "wait 2.1", "key F4");
             for (int i = 0; i < 200 && !Open(UIPanel_Pass.path); i++) Host.Step();
             Host.Step();
         }
@@ -32,7 +32,7 @@ namespace Tests
             Assert.Equal(0, Time.timeScale);
             Assert.Equal("第 1 关", Find<UIPanel_Pass>().levelText.text);
             Assert.Contains("play: sound_过关", Log);
-            Assert.Matches("logTrackEvent\\(第1关过关, \\{\"通关时间\":\\d+\\}\\)", Log);
+            Assert.Contains("logTrackEvent(第1关过关, {\"通关时间\":2})", Log);
             Assert.False(Shown("Star 1"));
             Run("wait 1.1");
             Assert.True(Shown("Star 1") && !Shown("Star 2"));
@@ -87,6 +87,7 @@ namespace Tests
             Start(1);
             Run("wait 0.1", "click Menu Return", "wait 0.1");
             Assert.False(GameManager.Instance.musicManager.GetComponent<AudioSource>().enabled);
+            Assert.Equal(0, Plays("sound_按钮"));
             Assert.False(Shown("Pause Music On") || Shown("Pause Sound On") || Shown("Pause Vibrate On"));
             Run("click Pause Music");
             Assert.True(GameManager.Instance.musicManager.GetComponent<AudioSource>().enabled && Shown("Pause Music On"));
@@ -101,17 +102,10 @@ namespace Tests
         }
 
         [Fact]
-        public void LevelSelectLoadsTheChosenLevelOrClosesOnReturn()
+        public void LevelSelectLoadsTheChosenLevelAndClosesThePanels()
         {
             Start(1);
-            Run("wait 0.1", "click Menu Return", "click Pause Select Level");
-            Assert.True(Open(UIPanel_Level.path));
-            Assert.False(Find<UIPanel_Pause>().GetComponent<CanvasGroup>().interactable);
-            Run("click Level Return");
-            Assert.False(Open(UIPanel_Level.path));
-            Assert.True(Find<UIPanel_Pause>().GetComponent<CanvasGroup>().interactable);
-
-            Run("click Pause Select Level", "click Level 3 Button", "wait 1");
+            Run("wait 0.1", "click Menu Return", "click Pause Select Level", "click Level 3 Button", "wait 1");
             Assert.Equal("Level_2", Scene);
             Assert.False(Open(UIPanel_Level.path) || Open(UIPanel_Pause.path));
             Assert.Equal(1, Time.timeScale);

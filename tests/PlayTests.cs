@@ -28,9 +28,10 @@ namespace Tests
         public void DragOrTeachingButtonStartsTheLevelOnlyOnce()
         {
             Start(1);
-            Run("wait 0.1", "drag 0 0 0.1");
+            Run("wait 0.1", "drag 0 0 0.1", "wait 2", "drag 0 0 0.1", "key F4");
             Assert.True(MenuAnimator.GetBool("BoolStart"));
             Assert.Equal(new Vector3(3.1f, 4.8f, -1.9f), View);
+            Assert.Contains("{\"通关时间\":2}", Log);
 
             Fresh();
             Start(1);

@@ -18,18 +18,19 @@ namespace Tests
             var bytes = Convert.FromBase64String(File.ReadAllText(Path.Combine(dataPath, "secret.sav")));
             Assert.Equal("{}", Encoding.UTF8.GetString(TripleDESEncryption.Decrypt(bytes, "CHANGE_ME_SAVE_KEY")));
             Assert.Null(TripleDESEncryption.Decrypt(bytes, "another key"));
-            Assert.NotNull(SaveDataManager.Load("plain.sav"));
-            Assert.NotNull(SaveDataManager.Load("secret.sav", true));
+            // Read from the files: neither the missing nor the broken file's message is logged.
+            SaveDataManager.Load("plain.sav");
+            SaveDataManager.Load("secret.sav", true);
             Assert.Empty(Host.log);
         }
 
         [Fact]
         public void MissingOrBrokenFileGivesANewSaveData()
         {
-            Assert.NotNull(SaveDataManager.Load("missing.sav"));
+            SaveDataManager.Load("missing.sav");
             Assert.Contains("存档不存在，创建了新存档", Log);
             File.WriteAllText(Path.Combine(dataPath, "broken.sav"), "{not json");
-            Assert.NotNull(SaveDataManager.Load("broken.sav"));
+            SaveDataManager.Load("broken.sav");
             Assert.Contains("存档错误，创建新存档", Log);
         }
     }

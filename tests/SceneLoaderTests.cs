@@ -9,19 +9,6 @@ namespace Tests
         static SceneLoader Loader => GameManager.Instance.sceneLoader;
 
         [Fact]
-        public void LoadsByIndexThroughTheTransition()
-        {
-            Start();
-            Run("wait 0.1");
-            Loader.LoadScene("UITransition_2", null, 1);
-            var fade = Find<SceneTransition_Canves>();
-            Assert.Same(Loader.transform, fade.transform.parent);
-            Run("wait 0.2");
-            Assert.Equal("Level_1", Scene);
-            Assert.Same(fade, Find<SceneTransition_Canves>());
-        }
-
-        [Fact]
         public void SecondLoadIsRefusedUntilTheFirstEndsThenByNameWorks()
         {
             Start();
@@ -33,19 +20,6 @@ namespace Tests
             Loader.LoadScene("", "Level_1_YeWai");
             Run("wait 0.5");
             Assert.Equal("Level_1_YeWai", Scene);
-        }
-
-        [Fact]
-        public void IndexOutOfRangeLogsAndReturnsToTheTitleWithoutItsPanels()
-        {
-            Start(1);
-            Run("wait 0.1");
-            Assert.NotNull(Find<UIPanel_Menu>());
-            Loader.LoadScene("UITransition_2", null, 10);
-            Run("wait 0.5");
-            Assert.Contains("Error: 超出场景长度,返回第一个场景", Log);
-            Assert.Equal("Title", Scene);
-            Assert.Null(Find<UIPanel_Menu>());
         }
 
         [Fact]

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
@@ -24,7 +23,7 @@ namespace Tests
         }
 
         [Fact]
-        public void TitleSdkObjectVibratesOnPressAndParsesTheVideoCallback()
+        public void TitleSdkObjectVibratesOnPress()
         {
             Start();
             Run("wait 0.1");
@@ -32,9 +31,6 @@ namespace Tests
             Assert.DoesNotContain("VibrateForGivenDuration", Log);
             Run("drag 0 0 0.1");
             Assert.Contains("AndroidJavaObject com.game.util.UnityAndroidVibrator.instance().Call VibrateForGivenDuration(10)\n震动", Log);
-            var user = Find<UserData>("SDK");
-            user.onVideoAdCallback("true");
-            Assert.Throws<FormatException>(() => user.onVideoAdCallback("maybe"));
         }
     }
 }

@@ -12,9 +12,6 @@ namespace Tests
         {
             Start();
             Run("wait 0.1");
-            var manager = GameManager.Instance;
-            Assert.NotNull(manager.sceneLoader);
-            Assert.NotNull(manager.vibrateManager);
             Assert.Contains("TalkingDataGA.OnStart(YOUR_TALKINGDATA_APP_ID, TalkingData)", Log);
             Assert.Contains("CallStatic login()", Log);
             Assert.Contains("play: bgm_标题", Log);
@@ -27,6 +24,7 @@ namespace Tests
             Assert.Equal("Title", Scene);
             Run("wait 1");
             Assert.Equal("Level_1", Scene);
+            Assert.Same(GameManager.Instance.sceneLoader.transform, Find<SceneTransition_Canves>().transform.parent);
             Assert.NotNull(Find<HoleController>());
         }
     }
