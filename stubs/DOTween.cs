@@ -7,15 +7,9 @@ using UnityEngine;
 
 namespace DG.Tweening
 {
-    public enum RotateMode { Fast, FastBeyond360, WorldAxisAdd, LocalAxisAdd }
+    public enum RotateMode { Fast }
 
-    public class Tweener
-    {
-        internal bool killed;
-
-        public bool IsActive() => !killed;
-        public void Kill() { killed = true; }
-    }
+    public class Tweener { }
 
     // Hidden host of every shortcut tween's coroutine.
     internal sealed class DOTweenRunner : MonoBehaviour
@@ -30,16 +24,15 @@ namespace DG.Tweening
                 UnityEngine.Object.DontDestroyOnLoad(go);
                 runner = go.AddComponent<DOTweenRunner>();
             }
-            var tween = new Tweener();
-            runner.StartCoroutine(Play(target, duration, eased, begin, tween));
-            return tween;
+            runner.StartCoroutine(Play(target, duration, eased, begin));
+            return new Tweener();
         }
 
         // Starts on the next frame: reads the start value then, and applies progress 0..1 each frame after.
-        static IEnumerator Play(Transform target, float duration, bool eased, Func<Action<float>> begin, Tweener tween)
+        static IEnumerator Play(Transform target, float duration, bool eased, Func<Action<float>> begin)
         {
             yield return null;
-            if (tween.killed || target == null) yield break;
+            if (target == null) yield break;
             Action<float> apply = begin();
             float elapsed = 0;
             while (true)
@@ -47,9 +40,9 @@ namespace DG.Tweening
                 elapsed += Time.deltaTime;
                 float p = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
                 apply(eased ? OutQuad(p) : p);
-                if (p >= 1) { tween.killed = true; yield break; }
+                if (p >= 1) yield break;
                 yield return null;
-                if (tween.killed || target == null) yield break;
+                if (target == null) yield break;
             }
         }
 
@@ -96,16 +89,8 @@ namespace DG.Tweening
             DOTweenRunner.Run(t, duration, true, () =>
             {
                 Quaternion from = t.rotation;
-                Vector3 fromEuler = t.eulerAngles;
-                switch (mode)
-                {
-                    case RotateMode.FastBeyond360: return p => t.eulerAngles = fromEuler + (end - fromEuler) * p;
-                    case RotateMode.WorldAxisAdd: return p => t.rotation = Quaternion.Euler(end * p) * from;
-                    case RotateMode.LocalAxisAdd: return p => t.rotation = from * Quaternion.Euler(end * p);
-                    default:
-                        Quaternion to = Quaternion.Euler(end);
-                        return p => t.rotation = Quaternion.Lerp(from, to, p);
-                }
+                Quaternion to = Quaternion.Euler(end);
+                return p => t.rotation = Quaternion.Lerp(from, to, p);
             });
 
         public static Tweener DOScale(this Transform t, Vector3 end, float duration) =>
@@ -137,7 +122,7 @@ namespace DG.Tweening
             });
     }
 
-    public enum DOTweenAnimationType { None, Move, LocalMove, Rotate, Scale }
+    public enum DOTweenAnimationType { LocalMove, Rotate, Scale }
 
     // A tween set up on a component (by the scene builder), driven from its own Update.
     public class DOTweenAnimation : MonoBehaviour
@@ -145,14 +130,11 @@ namespace DG.Tweening
         public DOTweenAnimationType animationType;
         public Vector3 endValueV3;
         public float duration = 1;
-        public bool isRelative;
         public bool autoPlay = true;
-        public int loops = 1; // -1 = forever, restarting each loop
         public bool isIndependentUpdate; // runs on unscaled time, ignoring Time.timeScale
 
         bool captured, playing, paused;
         float elapsed;
-        int loopsDone;
         Vector3 start;
 
         public bool IsPlaying => playing && !paused;
@@ -175,7 +157,6 @@ namespace DG.Tweening
         {
             if (!captured) Capture();
             elapsed = 0;
-            loopsDone = 0;
             Apply(0);
             playing = true;
             paused = false;
@@ -186,7 +167,6 @@ namespace DG.Tweening
             captured = true;
             switch (animationType)
             {
-                case DOTweenAnimationType.Move: start = transform.position; break;
                 case DOTweenAnimationType.LocalMove: start = transform.localPosition; break;
                 case DOTweenAnimationType.Rotate: start = transform.eulerAngles; break;
                 case DOTweenAnimationType.Scale: start = transform.localScale; break;
@@ -199,24 +179,19 @@ namespace DG.Tweening
             elapsed += isIndependentUpdate ? Time.unscaledDeltaTime : Time.deltaTime;
             float p = duration > 0 ? Mathf.Clamp01(elapsed / duration) : 1;
             Apply(DOTweenRunner.OutQuad(p));
-            if (p < 1) return;
-            loopsDone++;
-            if (loops < 0 || loopsDone < loops) elapsed = 0;
-            else playing = false;
+            if (p >= 1) playing = false;
         }
 
         void Apply(float p)
         {
-            Vector3 end = isRelative ? start + endValueV3 : endValueV3;
             switch (animationType)
             {
-                case DOTweenAnimationType.Move: transform.position = start + (end - start) * p; break;
-                case DOTweenAnimationType.LocalMove: transform.localPosition = start + (end - start) * p; break;
-                case DOTweenAnimationType.Scale: transform.localScale = start + (end - start) * p; break;
+                case DOTweenAnimationType.LocalMove: transform.localPosition = start + (endValueV3 - start) * p; break;
+                case DOTweenAnimationType.Scale: transform.localScale = start + (endValueV3 - start) * p; break;
                 case DOTweenAnimationType.Rotate:
-                    // Relative rotations turn the full amount; absolute ones take the short way per axis.
-                    Vector3 d = isRelative ? endValueV3 : new Vector3(DOTweenRunner.DeltaAngle(start.x, end.x),
-                        DOTweenRunner.DeltaAngle(start.y, end.y), DOTweenRunner.DeltaAngle(start.z, end.z));
+                    // Rotations take the short way per axis.
+                    Vector3 d = new Vector3(DOTweenRunner.DeltaAngle(start.x, endValueV3.x),
+                        DOTweenRunner.DeltaAngle(start.y, endValueV3.y), DOTweenRunner.DeltaAngle(start.z, endValueV3.z));
                     transform.eulerAngles = start + d * p;
                     break;
             }
