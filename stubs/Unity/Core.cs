@@ -67,7 +67,6 @@ namespace UnityEngine
         internal bool isAsset, kept;
         bool active = true;
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -97,8 +96,7 @@ namespace UnityEngine
         public Component AddComponent(Type type)
         {
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
-                foreach (var t in new[] { r.m_Type0, r.m_Type1 })
-                    if (t != null && GetComponent(t) == null) AddComponent(t);
+                if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
             if (typeof(Transform).IsAssignableFrom(type)) return ReplaceTransform(type);
             var c = (Component)Activator.CreateInstance(type, true);
             Copier.InitSerialized(c);
@@ -175,7 +173,6 @@ namespace UnityEngine
         public override string name { get => go.name; set => go.name = value; }
         public string tag { get => go.tag; set => go.tag = value; }
         public T GetComponent<T>() => go.GetComponent<T>();
-        public Component GetComponent(Type type) => go.GetComponent(type);
         public T GetComponentInChildren<T>(bool includeInactive = false) => go.GetComponentInChildren<T>(includeInactive);
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
@@ -199,7 +196,6 @@ namespace UnityEngine
                 if (value) Lifecycle.Wake(this); else Lifecycle.Sleep(this);
             }
         }
-        public bool isActiveAndEnabled => enabled && go.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -250,7 +246,6 @@ namespace UnityEngine
         public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
         public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
         public Vector3 lossyScale => parentT == null ? localScale : Vector3.Scale(parentT.lossyScale, localScale);
-        public Vector3 forward => rotation * Vector3.forward;
 
         public Vector3 TransformPoint(Vector3 p)
         {
@@ -264,18 +259,9 @@ namespace UnityEngine
             return new Vector3(Div(q.x, localScale.x), Div(q.y, localScale.y), Div(q.z, localScale.z));
         }
 
-        public void Translate(Vector3 translation, Space relativeTo = Space.Self) =>
-            position += relativeTo == Space.Self ? rotation * translation : translation;
-        public void Rotate(Vector3 eulers, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.Euler(eulers);
-            else rotation = Quaternion.Euler(eulers) * rotation;
-        }
-        public void Rotate(Vector3 axis, float angle, Space relativeTo = Space.Self)
-        {
-            if (relativeTo == Space.Self) localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
-            else rotation = Quaternion.AngleAxis(angle, axis) * rotation;
-        }
+        public void Translate(Vector3 translation) => position += rotation * translation;
+        public void Rotate(Vector3 eulers) => localRotation = localRotation * Quaternion.Euler(eulers);
+        public void Rotate(Vector3 axis, float angle) => localRotation = localRotation * Quaternion.AngleAxis(angle, axis);
 
         public void SetParent(Transform p) => SetParent(p, true);
         public void SetParent(Transform p, bool worldPositionStays)
@@ -611,13 +597,13 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
         public static event Action<Scene> sceneUnloaded;
         internal static Scene active = new Scene { name = "", buildIndex = -1 };
-        internal static readonly List<(AsyncOperation op, int index, LoadSceneMode mode)> loads = new List<(AsyncOperation, int, LoadSceneMode)>();
+        internal static readonly List<(AsyncOperation op, int index)> loads = new List<(AsyncOperation, int)>();
 
         public static int sceneCountInBuildSettings => Host.scenes.Count;
         public static Scene GetActiveScene() => active;
@@ -626,14 +612,14 @@ namespace UnityEngine.SceneManagement
         {
             int index = Host.scenes.FindIndex(s => s.name == sceneName);
             if (index < 0) { Debug.LogError("Scene '" + sceneName + "' couldn't be loaded because it has not been added to the build settings"); return null; }
-            return LoadSceneAsync(index, mode);
+            return LoadSceneAsync(index);
         }
 
         public static AsyncOperation LoadSceneAsync(int sceneBuildIndex, LoadSceneMode mode = LoadSceneMode.Single)
         {
             if (sceneBuildIndex < 0 || sceneBuildIndex >= Host.scenes.Count) { Debug.LogError("Scene with build index " + sceneBuildIndex + " couldn't be loaded"); return null; }
             var op = new AsyncOperation();
-            loads.Add((op, sceneBuildIndex, mode));
+            loads.Add((op, sceneBuildIndex));
             return op;
         }
 
@@ -641,24 +627,21 @@ namespace UnityEngine.SceneManagement
         internal static void Advance()
         {
             if (loads.Count == 0) return;
-            var (op, index, mode) = loads[0];
+            var (op, index) = loads[0];
             if (op.progress < 0.9f) { op.progress = Math.Min(0.9f, op.progress + 0.45f); return; }
             if (!op.allowSceneActivation) return;
             loads.RemoveAt(0);
-            Load(index, mode);
+            Load(index);
             op.progress = 1;
             op.isDone = true;
         }
 
-        internal static void Load(int index, LoadSceneMode mode)
+        internal static void Load(int index)
         {
-            if (mode == LoadSceneMode.Single)
-            {
-                var old = active;
-                foreach (var go in Object.live.Where(g => g.transform.parent == null && !g.kept).ToList()) Lifecycle.DestroyNow(go);
-                sceneUnloaded?.Invoke(old);
-                active = new Scene { name = Host.scenes[index].name, buildIndex = index };
-            }
+            var old = active;
+            foreach (var go in Object.live.Where(g => g.transform.parent == null && !g.kept).ToList()) Lifecycle.DestroyNow(go);
+            sceneUnloaded?.Invoke(old);
+            active = new Scene { name = Host.scenes[index].name, buildIndex = index };
             Lifecycle.defer++;
             Host.scenes[index].build();
             Lifecycle.defer--;
@@ -698,7 +681,6 @@ namespace UnityEngine
     {
         internal static bool held, wasHeld;
         public static Vector3 mousePosition => Host.mousePosition;
-        public static bool GetMouseButton(int button) => button == 0 && held;
         public static bool GetMouseButtonDown(int button) => button == 0 && held && !wasHeld;
         public static bool GetMouseButtonUp(int button) => button == 0 && !held && wasHeld;
         public static bool GetKeyDown(KeyCode key) => Host.keys.Contains(key);
@@ -742,7 +724,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) => Write(message?.ToString() ?? "Null");
-        public static void LogWarning(object message) => Write("Warning: " + message);
         public static void LogError(object message) => Write("Error: " + message);
         static void Write(string line) { Host.log.Add(line); if (Host.echo) Console.WriteLine(line); }
     }
@@ -753,9 +734,8 @@ namespace UnityEngine
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true, Inherited = true)]
     public sealed class RequireComponent : Attribute
     {
-        public Type m_Type0, m_Type1;
+        public Type m_Type0;
         public RequireComponent(Type requiredComponent) => m_Type0 = requiredComponent;
-        public RequireComponent(Type requiredComponent, Type requiredComponent2) { m_Type0 = requiredComponent; m_Type1 = requiredComponent2; }
     }
 
     // The host's part, not Unity's API: the build list, the assets Resources.Load finds, input and stepping frames.
@@ -777,7 +757,7 @@ namespace UnityEngine
             try { return build(); } finally { assetDepth--; }
         }
 
-        public static void Start(int sceneIndex = 0) => SceneManagement.SceneManager.Load(sceneIndex, SceneManagement.LoadSceneMode.Single);
+        public static void Start(int sceneIndex = 0) => SceneManagement.SceneManager.Load(sceneIndex);
 
         public static void Step(int frames = 1)
         {
