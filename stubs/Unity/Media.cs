@@ -78,10 +78,9 @@ namespace UnityEngine
     {
         public bool isPlaying { get; private set; }
         public void Play() => isPlaying = true;
-        public void Stop() => isPlaying = false;
     }
 
-    public enum AnimatorUpdateMode { Normal, AnimatePhysics, UnscaledTime }
+    public enum AnimatorUpdateMode { Normal, UnscaledTime }
 
     public class Animator : Behaviour
     {
@@ -89,11 +88,10 @@ namespace UnityEngine
 
         public float speed = 1f;
         public AnimatorUpdateMode updateMode = AnimatorUpdateMode.Normal;
-        internal string currentState; // last state passed to Play
 
         public void SetBool(string name, bool value) => bools[name] = value;
         public bool GetBool(string name) => bools.TryGetValue(name, out var b) && b;
-        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) => currentState = stateName;
+        public void Play(string stateName, int layer = -1, float normalizedTime = 0f) { }
     }
 
     public class AudioClip : Object
