@@ -7,10 +7,8 @@ using System.Runtime.CompilerServices;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force, Impulse, VelocityChange, Acceleration }
-
     // Set by the scene, as in the inspector: a frozen axis keeps its position.
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8 }
+    [Flags] public enum RigidbodyConstraints { FreezePositionY = 4 }
 
     public static class Physics
     {
@@ -46,9 +44,7 @@ namespace UnityEngine
             if (rb.mass > 0) v += rb.force / rb.mass * dt;
             rb.force = Vector3.zero;
             v *= 1f / (1f + rb.drag * dt);
-            if ((rb.constraints & RigidbodyConstraints.FreezePositionX) != 0) v.x = 0;
             if ((rb.constraints & RigidbodyConstraints.FreezePositionY) != 0) v.y = 0;
-            if ((rb.constraints & RigidbodyConstraints.FreezePositionZ) != 0) v.z = 0;
 
             Vector3 pos = rb.position;
             var sc = rb.GetComponent<SphereCollider>();
@@ -189,18 +185,10 @@ namespace UnityEngine
 
         public Vector3 position { get => transform.position; set => transform.position = value; }
 
-        public void AddForce(Vector3 force) => AddForce(force, ForceMode.Force);
-
-        public void AddForce(Vector3 force, ForceMode mode)
+        public void AddForce(Vector3 force)
         {
             if (isKinematic) return;
-            switch (mode)
-            {
-                case ForceMode.Force: this.force += force; break;
-                case ForceMode.Acceleration: this.force += force * mass; break;
-                case ForceMode.Impulse: if (mass > 0) velocity += force / mass; break;
-                case ForceMode.VelocityChange: velocity += force; break;
-            }
+            this.force += force;
         }
     }
 
@@ -213,10 +201,9 @@ namespace UnityEngine
 
     public class SphereCollider : Collider
     {
-        public Vector3 center;
         public float radius = 0.5f;
 
-        internal Vector3 WorldCenter => transform.TransformPoint(center);
+        internal Vector3 WorldCenter => transform.position;
         internal float WorldRadius
         {
             get { Vector3 s = transform.lossyScale; return radius * Math.Max(Math.Abs(s.x), Math.Max(Math.Abs(s.y), Math.Abs(s.z))); }
@@ -233,8 +220,6 @@ namespace UnityEngine
         internal Vector3[] verts = new Vector3[0];
         internal int[] tris = new int[0];
 
-        public Mesh() { }
-
         public Vector3[] vertices
         {
             get => (Vector3[])verts.Clone();
@@ -243,7 +228,6 @@ namespace UnityEngine
 
         public int[] triangles
         {
-            get => (int[])tris.Clone();
             set => tris = value == null ? new int[0] : (int[])value.Clone();
         }
 
