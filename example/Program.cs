@@ -79,7 +79,7 @@ namespace Example
             Host.mouseHeld = true;
             Host.Step();
             Host.mousePosition = start + new Vector3(dx, dy, 0);
-            var data = new PointerEventData(EventSystem.current) { position = Host.mousePosition, delta = new Vector2(dx, dy) };
+            var data = new PointerEventData(EventSystem.current);
             try { foreach (var h in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>().OfType<IDragHandler>().ToList()) h.OnDrag(data); }
             catch (Exception e) { Debug.LogError(e); }
             Host.Run(seconds);

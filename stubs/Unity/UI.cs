@@ -7,7 +7,7 @@ using UnityEngine.Events;
 
 namespace UnityEngine
 {
-    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera, WorldSpace }
+    public enum RenderMode { ScreenSpaceOverlay, ScreenSpaceCamera }
 
     public class Canvas : Behaviour
     {
@@ -23,7 +23,6 @@ namespace UnityEngine
         float a = 1f;
         public float alpha { get => a; set => a = Math.Clamp(value, 0f, 1f); }
         public bool interactable = true;
-        public bool blocksRaycasts = true;
     }
 }
 
@@ -31,7 +30,7 @@ namespace UnityEngine.UI
 {
     public class CanvasScaler : Behaviour
     {
-        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize, ConstantPhysicalSize }
+        public enum ScaleMode { ConstantPixelSize, ScaleWithScreenSize }
 
         public ScaleMode uiScaleMode = ScaleMode.ConstantPixelSize;
         public Vector2 referenceResolution = new Vector2(800, 600);
@@ -79,10 +78,8 @@ namespace UnityEngine.Events
         readonly List<UnityAction> calls = new List<UnityAction>();
 
         public void AddListener(UnityAction call) { if (call != null) calls.Add(call); }
-        public void RemoveListener(UnityAction call) => calls.RemoveAll(c => c == call);
-        public void RemoveAllListeners() => calls.Clear();
 
-        // In the order added; listeners added or removed meanwhile wait for the next call.
+        // In the order added; listeners added meanwhile wait for the next call.
         public void Invoke()
         {
             foreach (var c in calls.ToArray()) c();
@@ -113,14 +110,11 @@ namespace UnityEngine.EventSystems
 
     public class PointerEventData : BaseEventData
     {
-        public Vector2 position { get; set; }
-        public Vector2 delta { get; set; }
         public PointerEventData(EventSystem eventSystem) : base(eventSystem) { }
     }
 
     public interface IEventSystemHandler { }
     public interface IPointerEnterHandler : IEventSystemHandler { void OnPointerEnter(PointerEventData eventData); }
     public interface IPointerExitHandler : IEventSystemHandler { void OnPointerExit(PointerEventData eventData); }
-    public interface IPointerClickHandler : IEventSystemHandler { void OnPointerClick(PointerEventData eventData); }
     public interface IDragHandler : IEventSystemHandler { void OnDrag(PointerEventData eventData); }
 }
