@@ -23,11 +23,9 @@ public static class TalkingDataGA
 
 public class TDGAProfile
 {
-    public string ProfileId { get; private set; }
-
     public static TDGAProfile SetProfile(string profileId)
     {
         Debug.Log("TDGAProfile.SetProfile(" + profileId + ")");
-        return new TDGAProfile { ProfileId = profileId };
+        return new TDGAProfile();
     }
 }
