@@ -84,7 +84,7 @@ namespace Example
         public static Button Button(string name, Transform parent, bool uiButton = true)
         {
             var go = Ui(name, parent).gameObject;
-            go.AddComponent<Image>().sprite = new Sprite();
+            go.AddComponent<Image>();
             var button = go.AddComponent<Button>();
             if (uiButton) go.AddComponent<UIButton>();
             return button;
@@ -117,22 +117,17 @@ namespace Example
 
         public class Scene
         {
-            public LevelManager manager;
             public HoleController hole;
-            public LevelCameraController camera;
-            public Transform ground;
         }
 
         // What every level scene holds: the managers, the camera, the ground with the hole, the steering and the level.
         public static Scene Level(Vector3 cameraPosition = default)
         {
             var scene = new Scene();
-            var managers = Obj("Level Manager", null, default, typeof(LevelManager), typeof(LevelDeubg), typeof(UIManagement));
-            scene.manager = managers.GetComponent<LevelManager>();
+            Obj("Level Manager", null, default, typeof(LevelManager), typeof(LevelDeubg), typeof(UIManagement));
 
-            var ground = Obj("Ground", null, default, typeof(MeshFilter), typeof(MeshRenderer), typeof(MeshCollider));
+            var ground = Obj("Ground", null, default, typeof(MeshFilter), typeof(MeshCollider));
             ground.tag = "Floor";
-            scene.ground = ground.transform;
             var mesh = GroundMesh();
             ground.GetComponent<MeshFilter>().sharedMesh = mesh;
             ground.GetComponent<MeshCollider>().sharedMesh = mesh;
@@ -140,7 +135,6 @@ namespace Example
             hole.sourceMeshFilter = Add<MeshFilter>("Ground Source", ground.transform);
             hole.sourceMeshFilter.sharedMesh = mesh;
             hole.holePunchCurve = new AnimationCurve(new Keyframe(0, 1), new Keyframe(0.5f, 1.15f), new Keyframe(1, 1));
-            hole.holeHideCurve = hole.holePunchCurve;
             hole.holeRadius = 0.5f;
             hole.moveSpeed = 3;
             hole.holeCenter = Obj("Hole Center", ground.transform).transform;
@@ -167,7 +161,7 @@ namespace Example
             var camera = Obj("Main Camera", null, cameraPosition == default ? new Vector3(0, 6, -6) : cameraPosition, typeof(Camera));
             camera.tag = "MainCamera";
             camera.transform.rotation = Quaternion.Euler(45, 0, 0);
-            var follow = scene.camera = camera.AddComponent<LevelCameraController>();
+            var follow = camera.AddComponent<LevelCameraController>();
             follow.target = hole.holeCenter;
             follow.limitMin = Vector3.one * -100;
             follow.limitMax = Vector3.one * 100;

@@ -14,7 +14,7 @@ namespace Example
         // Step 2 (needs 0.85) to the Last Food.
         static void Level_1_YeWai()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_1_YeWai>("Level");
             level.bgm = Clip("bgm_关卡", 60);
 

@@ -13,7 +13,7 @@ namespace Example
         // food where it landed, stopping where the fire reaches the tree; once it has burnt, drag on under it.
         static void Level_2()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_2>("Level");
             var eat = Clip("sound_吃");
 

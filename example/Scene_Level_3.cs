@@ -12,7 +12,7 @@ namespace Example
         // skin pulls in the foods that lie off the way on both sides.
         static void Level_3()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_3>("Level");
 
             var way = Quaternion.Euler(0, 347, 0) * Vector3.forward;  // the start view's yaw (the area view's too)

@@ -14,7 +14,7 @@ namespace Example
         // the view pulls back) and the pumpkin; wait for the ants; drag down: the meat, the logs, the watermelon.
         static void Level_3_YeWai()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_3_YeWai>("Level");
             var view = Quaternion.Euler(0, 21, 0); // the yaw StartGame turns the camera to
             Vector3 At(float ahead, float right) => view * new Vector3(right, 0, ahead);

@@ -13,7 +13,7 @@ namespace Example
         // Drag up the whole way, then wait under the lamp: with it the only food left, it drops in.
         static void Level_4()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_4>("Level");
             var view = Quaternion.Euler(0, 39.7f, 0); // the yaw StartGame turns the camera to
             Vector3 At(float ahead, float right) => view * new Vector3(right, 0, ahead);

@@ -12,7 +12,7 @@ namespace Example
         // Drag up past the cola; wait for the foam to spout and fall back in; drag up: the oil, the pizza.
         static void Level_4_YeWai()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_4_YeWai>("Level");
             var eat = Clip("sound_吃");
             Vector3 At(float ahead, float right) => new Vector3(right, 0, ahead); // StartGame looks straight ahead

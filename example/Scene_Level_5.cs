@@ -13,7 +13,7 @@ namespace Example
         // and a donut. Drag up over the cannon and the balls; press Fire; drag up again.
         static void Level_5()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_5>("Level");
             Vector3 Way(float yaw, Vector3 from, float ahead) => from + Quaternion.Euler(0, yaw, 0) * Vector3.forward * ahead;
 

@@ -55,7 +55,7 @@ namespace Example
         // Four foods along the way a drag up the screen steers the hole once the level's view is on.
         static void Level_1()
         {
-            var scene = Level();
+            Level();
             var level = Add<Level_1>("Level");
             level.readyBgm = Clip("bgm_准备", 20);
             level.bgm = Clip("bgm_关卡", 60);
