@@ -96,7 +96,6 @@ namespace Example
                 var element = Ui("Level " + level, panel.transform).gameObject.AddComponent<LevelElement>();
                 element.level = level;
                 element.image = element.gameObject.AddComponent<Image>();
-                element.unlockSprite = new Sprite();
                 element.selectSprite = new Sprite();
                 Text("Number", Button("Level " + level + " Button", element.transform).transform);
             }

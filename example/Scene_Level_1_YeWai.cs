@@ -16,7 +16,6 @@ namespace Example
         {
             Level();
             var level = Add<Level_1_YeWai>("Level");
-            level.bgm = Clip("bgm_关卡", 60);
 
             var way = Quaternion.Euler(0, 348.79f, 0) * Vector3.forward;   // the start view's yaw
             var left = Quaternion.Euler(0, 258.79f, 0) * Vector3.forward;  // the second area view's yaw

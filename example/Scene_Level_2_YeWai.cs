@@ -26,7 +26,6 @@ namespace Example
             pot.impacted = false;
             pot.meshRenderer = pot.GetComponent<MeshRenderer>();
             pot.meshRenderer.material = Mat(new Color(0.2f, 0.4f, 1));
-            pot.Offset = new Vector2(0, 0.1f);
             pot.newFood = Prefab(() =>
             {
                 var skin = Obj("Skin_Water", null, new Vector3(0, -0.5f, 0), typeof(SphereCollider));

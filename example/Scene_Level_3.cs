@@ -28,7 +28,6 @@ namespace Example
                 skin.AddComponent<Skin_Gravitation>().gravitationForce = 30;
                 return skin;
             });
-            level.food_Gravitation = gravitation;
 
             level.area = new List<global::Level_3.Area>
             {

@@ -58,7 +58,6 @@ namespace Example
             Level();
             var level = Add<Level_1>("Level");
             level.readyBgm = Clip("bgm_准备", 20);
-            level.bgm = Clip("bgm_关卡", 60);
             var way = Quaternion.Euler(0, 299.42f, 0) * Vector3.forward;
             for (int a = 0; a < 2; a++)
             {
