@@ -27,7 +27,6 @@ namespace Example
                 var skin = Obj("Skin_Fire", null, default, typeof(SphereCollider));
                 skin.GetComponent<SphereCollider>().isTrigger = true;
                 skin.GetComponent<SphereCollider>().radius = 1;
-                Obj("Flames", skin.transform, default, typeof(ParticleSystem));
                 var fire = skin.AddComponent<Skin_Fire>();
                 fire.audioClip = Clip("sound_烧烤");
                 fire.eatFoodEffect = Effect("火焰");

@@ -29,7 +29,6 @@ namespace Example
                 skin.GetComponent<SphereCollider>().radius = 1.5f;
                 skin.GetComponent<Skin_Electric>().audioClip = Clip("sound_电");
                 skin.GetComponent<Skin_Electric>().eatFoodEffect = Effect("电击");
-                Obj("Sparks", skin.transform, default, typeof(ParticleSystem));
                 return skin;
             });
 

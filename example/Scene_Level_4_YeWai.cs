@@ -16,12 +16,11 @@ namespace Example
             var level = Add<Level_4_YeWai>("Level");
             var eat = Clip("sound_吃");
             Vector3 At(float ahead, float right) => new Vector3(right, 0, ahead); // StartGame looks straight ahead
-            // A skin that the hole wears: particles and a sound as it appears.
+            // A skin that the hole wears: a sound as it appears.
             GameObject Skin<T>(string name, string sound) where T : Component => Prefab(() =>
             {
                 var skin = Obj(name, null, default, typeof(T), typeof(SoundPlay));
                 skin.GetComponent<SoundPlay>().soundClip = Clip(sound);
-                Obj("Particles", skin.transform, default, typeof(ParticleSystem));
                 return skin;
             });
 
