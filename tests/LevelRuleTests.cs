@@ -12,7 +12,6 @@ namespace Tests
     {
         class Probe : MonoBehaviour { public System.Action each; void Update() => each(); }
 
-
         [Fact]
         public void Level3YeWaiBonfireDropsTheMeatAntsComeForItUntilItIsEatenAndTheLastFoodPasses()
         {
