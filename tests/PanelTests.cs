@@ -108,6 +108,7 @@ namespace Tests
             Run("wait 0.1", "click Menu Return", "click Pause Select Level", "click Level 3 Button", "wait 1");
             Assert.Equal("Level_2", Scene);
             Assert.False(Open(UIPanel_Level.path) || Open(UIPanel_Pause.path));
+            Assert.Null(UIManager.Instance.focusedPanel);
             Assert.Equal(1, Time.timeScale);
         }
 

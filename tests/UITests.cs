@@ -79,6 +79,8 @@ namespace Tests
             var game = GameManager.Instance;
             var ui = UIManager.Instance;
             Assert.True(new GameObject("Game 2").AddComponent<GameManager>() == null);
+            Assert.True(new GameObject("Game 3").AddComponent<GameManager>() == null);
+            Assert.DoesNotContain("TalkingDataGA.OnEnd()", Log);
             Assert.True(new GameObject("UI 2").AddComponent<UIManager>() == null);
             Assert.Same(game, GameManager.Instance);
             Assert.Same(ui, UIManager.Instance);

@@ -30,7 +30,7 @@ namespace GameFreamwork {
 		TDGAProfile profile;
 
 		void Awake() {
-			if (_instance != null) {
+			if (_instance != null && _instance != this) {
 				DestroyImmediate(gameObject);
 				return;
 			}
@@ -40,6 +40,7 @@ namespace GameFreamwork {
 		}
 
 		private void OnDestroy() {
+			if (_instance != this) return;
 			TalkingDataGA.OnEnd();
 			_instance = null;
 		}

@@ -27,7 +27,7 @@ namespace GameFreamwork.UISystem {
 		public UIPanel focusedPanel; 
 
 		private void Awake() {
-			if (_instance != null) {
+			if (_instance != null && _instance != this) {
 				DestroyImmediate(gameObject);
 				return;
 			}
@@ -37,7 +37,7 @@ namespace GameFreamwork.UISystem {
 		}
 
 		private void OnDestroy() {
-			_instance = null;
+			if (_instance == this) _instance = null;
 		}
 
 		private void Init() {
@@ -94,6 +94,7 @@ namespace GameFreamwork.UISystem {
 		}
 
 		public void FocusPanel(UIPanel panel) {
+			if (focusedPanel == panel) return;
 			if (focusedPanel != null) {
 				focusedPanel.OnPause();
 			}
@@ -103,6 +104,10 @@ namespace GameFreamwork.UISystem {
 		}
 
 		public void UnfocusPanel(UIPanel panel) {
+			if (focusedPanel != panel) {
+				if (focusedPanel != null && focusedPanel.previousPanel == panel) focusedPanel.previousPanel = panel.previousPanel;
+				return;
+			}
 			focusedPanel = panel.previousPanel;
 			focusedPanel?.OnResume();
 		}
