@@ -1,3 +1,4 @@
+using Demo.Manager;
 using UnityEngine;
 
 /// <summary>
@@ -9,13 +10,13 @@ public class UnityVibrator : MonoBehaviour
 
     private void Awake()
     {
-        AndroidJavaClass jc = new AndroidJavaClass("com.game.util.UnityAndroidVibrator");
-        plugin = jc.CallStatic<AndroidJavaObject>("instance");
+        using (AndroidJavaClass jc = new AndroidJavaClass("com.game.util.UnityAndroidVibrator"))
+            plugin = jc.CallStatic<AndroidJavaObject>("instance");
     }
 
     private void Update()
     {
-        if (Input.GetMouseButtonDown(0))
+        if (Input.GetMouseButtonDown(0) && SaveManager.vibrateEnable)
         {
             VibrateForGivenDuration(10);
             print("震动");

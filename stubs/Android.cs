@@ -7,7 +7,7 @@ using System.Linq;
 
 namespace UnityEngine
 {
-    public class AndroidJavaObject
+    public class AndroidJavaObject : IDisposable
     {
         // The Java class, or a description of where the object came from, e.g. "com.x.Y.instance()".
         protected readonly string name;
@@ -18,6 +18,7 @@ namespace UnityEngine
         public T Call<T>(string method, params object[] args) => Result<T>("Call", method, args);
         public void CallStatic(string method, params object[] args) { Log("CallStatic", method, args); }
         public T CallStatic<T>(string method, params object[] args) => Result<T>("CallStatic", method, args);
+        public void Dispose() { }
 
         T Result<T>(string kind, string method, object[] args)
         {

@@ -94,6 +94,9 @@ namespace Tests
             Run("click Pause Continue");
             Assert.Equal(1, Time.timeScale);
             Assert.False(Open(UIPanel_Pause.path));
+            Run("click Menu Start", "wait 1", "drag 0 100 0.2", "wait 0.6");
+            Assert.Equal(3, LevelManager.Instance.curLevel.SceneFoodList.Count);
+            Assert.DoesNotContain("Vibration.Vibrate", Log);
 
             Run("click Menu Return", "click Pause Menu", "wait 1");
             Assert.Equal("Title", Scene);

@@ -28,7 +28,10 @@ namespace Tests
             Start();
             Run("wait 0.1");
             Assert.Contains("AndroidJavaClass com.game.util.UnityAndroidVibrator.CallStatic instance()", Log);
+            Demo.Manager.SaveManager.SetVibrateSvaeData(false);
+            Run("drag 0 0 0.1");
             Assert.DoesNotContain("VibrateForGivenDuration", Log);
+            Demo.Manager.SaveManager.SetVibrateSvaeData(true);
             Run("drag 0 0 0.1");
             Assert.Contains("AndroidJavaObject com.game.util.UnityAndroidVibrator.instance().Call VibrateForGivenDuration(10)\n震动", Log);
         }

@@ -1,4 +1,5 @@
 using Demo.Levels;
+using Demo.Manager;
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -232,7 +233,7 @@ namespace Demo.HoleCore
             food.IniEffect();
             food.DestroyMe(1f);
 
-            Vibration.Vibrate(30);
+            if (SaveManager.vibrateEnable) Vibration.Vibrate(30);
         }
 
         public void OnHoleRadiusChanged()
