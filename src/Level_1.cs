@@ -59,6 +59,7 @@ public class Level_1 : LevelBase
             else if (areaIndex < area.Count - 1)
             {
                 areaIndex++;
+                area[areaIndex].foods.Remove(food);
             }
         }
     }

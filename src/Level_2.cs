@@ -96,7 +96,10 @@ public class Level_2 : LevelBase
                 else
                 {
                     if (areaIndex < area.Count - 1)
+                    {
                         areaIndex++;
+                        area[areaIndex].foods.Remove(food);
+                    }
                 }
             }
         }

@@ -67,7 +67,10 @@ public class Level_3 : LevelBase
                 else
                 {
                     if (areaIndex < area.Count - 1)
+                    {
                         areaIndex++;
+                        area[areaIndex].foods.Remove(food);
+                    }
                 }
             }
 

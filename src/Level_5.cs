@@ -99,7 +99,10 @@ public class Level_5 : LevelBase
                 else
                 {
                     if (areaIndex < area.Count - 1)
+                    {
                         areaIndex++;
+                        area[areaIndex].foods.Remove(food);
+                    }
                 }
             }
         }

@@ -104,6 +104,9 @@ namespace Tests
             Run("drag 0 100 0.2", "wait 0.8");
             Assert.Equal(2, LevelManager.Instance.curLevel.SceneFoodList.Count);
             Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), View);
+            // Food 3 is eaten once area 0 is empty: it leaves area 1's list as well.
+            Run("drag 0 100 0.3", "wait 0.8");
+            Assert.Equal(new[] { "Food 4" }, Find<Level_1>().area[1].foods.Select(f => f.name));
             Run("drag 0 100 2.5", "wait 3");
             Assert.Equal(new Vector3(5.1f, 8.3f, -2.7f), View);
             Assert.Equal(0, Find<HoleController>().holeRadius);
