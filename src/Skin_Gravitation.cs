@@ -21,7 +21,7 @@ public class Skin_Gravitation : MonoBehaviour
 
         // Height is ignored in this distance; at 0.3 or less a fixed downward force of 5 × 1800 =
         // 9000 replaces the pull.
-        if (Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(other.transform.localPosition.x, 0, other.transform.localPosition.z)) <= 0.3f)
+        if (Vector3.Distance(new Vector3(transform.position.x, 0, transform.position.z), new Vector3(other.transform.position.x, 0, other.transform.position.z)) <= 0.3f)
         {
             other.GetComponent<Rigidbody>().AddForce(new Vector3(0, -5, 0) * 1800);
         }

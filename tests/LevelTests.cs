@@ -122,7 +122,13 @@ namespace Tests
             Assert.Empty(side.Intersect(level.SceneFoodList));
             Assert.All(lay, p => Assert.True(Vector3.Distance(p, Hole.holeCenter.position) > 1.5f));
             Assert.Equal(new Vector3(2, 10.2f, -8), View);
-            Run("drag 0 100 1", "wait 2");
+            // Food 4 set on a shelf within the skin's reach, its local position at the hole: it is pulled in too.
+            var food = Find<Food>("Food 4").transform;
+            var shelf = new GameObject("Shelf").transform;
+            shelf.position = new Vector3(1.5f, 0, 0);
+            food.position = new Vector3(Hole.holeCenter.position.x + 1.5f, food.position.y, Hole.holeCenter.position.z);
+            food.SetParent(shelf, true);
+            Run("wait 2");
             Assert.Empty(level.SceneFoodList);
             Assert.True(Passed);
         }
