@@ -69,8 +69,8 @@ namespace GameFreamwork {
 					rootDict[typeName] = dict.transform;
 				}
 
-				go.transform.SetParent(rootDict[typeName]);
 				go.SendMessage("OnDestroy", SendMessageOptions.DontRequireReceiver);
+				go.transform.SetParent(rootDict[typeName]);
 				
 
 			} catch {

@@ -14,9 +14,9 @@ namespace GameFreamwork {
 			string path = Path.Combine(savePath, fileName);
 			SaveData saveData;
 			if (File.Exists(path)) {
-				var dataJson = descrypt ? Decrypt(File.ReadAllText(path)) : File.ReadAllText(path);
+				var dataJson = File.ReadAllText(path);
 				try {
-					saveData = JsonUtility.FromJson<SaveData>(dataJson);
+					saveData = JsonUtility.FromJson<SaveData>(descrypt ? Decrypt(dataJson) : dataJson);
 				} catch {
 					Debug.Log("存档错误，创建新存档");
 					saveData = new SaveData();
