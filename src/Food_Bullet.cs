@@ -12,6 +12,6 @@ public class Food_Bullet : Food
     public void AddForce(float power)
     {
         SetImpacted(true);
-        rig.AddForce(new Vector3(Random.Range(offset.x, offset.y + 1), expForce * power, Random.Range(offset.x, offset.y + 1)));
+        rig.AddForce(new Vector3(Random.Range(offset.x, offset.y), expForce * power, Random.Range(offset.x, offset.y)));
     }
 }

@@ -64,7 +64,7 @@ public class Food_CanFireFood : Food
                 gameObject.GetComponent<MeshRenderer>().enabled = false;
                 gameObject.GetComponent<Collider>().enabled = false;
 
-                shugan.GetComponent<MeshRenderer>().enabled = true;
+                if (shugan) shugan.GetComponent<MeshRenderer>().enabled = true;
                 fireEffect.SetActive(false);
             }
             yield return new WaitForSeconds(1.5f);

@@ -8,21 +8,22 @@ using UnityEngine;
 public class GameObjectPool : MonoBehaviour
 {
     private List<GameObject> gameObjectPools = new List<GameObject>();
+    private static GameObjectPool instance;
 
     static GameObjectPool Instance
     {
         get
         {
-            if (Instance)
+            if (instance)
             {
-                return Instance;
+                return instance;
             }
 
-            Instance = FindObjectOfType<GameObjectPool>();
+            instance = FindObjectOfType<GameObjectPool>();
 
-            if (Instance)
+            if (instance)
             {
-                return Instance;
+                return instance;
             }
 
             GameObject gameObject = new GameObject("GameObjectPool");
@@ -30,7 +31,7 @@ public class GameObjectPool : MonoBehaviour
         }
         set
         {
-
+            instance = value;
         }
     }
 

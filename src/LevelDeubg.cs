@@ -58,7 +58,7 @@ public class LevelDeubg : MonoBehaviour
 
     public void Lastscene()
     {
-        GameManager.Instance.sceneLoader.LoadScene(--SceneIndex);
+        if (SceneIndex > 0) GameManager.Instance.sceneLoader.LoadScene(--SceneIndex);
     }
 
     public void SelectScene(int sceneIndex)

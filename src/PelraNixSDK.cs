@@ -36,11 +36,15 @@ public static class PelraNixSDK
             {
                 return string.Format("\"{0}\"", ac);
             }
-            return ac.ToString();
+            if (ac is bool)
+            {
+                return (bool)ac ? "true" : "false";
+            }
+            return System.Convert.ToString(ac, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         string jsonStr;
-        if (eventParams == null)
+        if (eventParams == null || eventParams.Count == 0)
         {
             jsonStr = "{}";
         }

@@ -24,7 +24,7 @@ public class SoundPlay : MonoBehaviour
 
     void Start()
     {
-        if (playOnStart) Invoke("Play", delay);
+        if (playOnStart && !loop) Invoke("Play", delay);
     }
 
 
@@ -52,7 +52,7 @@ public class SoundPlay : MonoBehaviour
         PlayAudio(soundClip);
         // The next loop fires after clip length plus interval: a 2 s clip with interval 1 replays
         // every 3 s.
-        loopCounter = soundClip.length + loopInterval;
+        loopCounter = (soundClip ? soundClip.length : 0) + loopInterval;
     }
 
     void PlayAudio(AudioClip clip)

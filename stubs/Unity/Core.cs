@@ -411,6 +411,7 @@ namespace UnityEngine
         internal static void DestroyNow(Object obj)
         {
             if (!obj) return;
+            if (!(obj is GameObject) && !(obj is Component)) { obj.destroyed = true; return; }
             if (obj is Component comp && !(comp is Transform))
             {
                 Sleep(comp);

@@ -96,6 +96,7 @@ namespace Demo.HoleCore
         public void InitMeshData()
         {
             holeVertexList.Clear();
+            if (mesh) DestroyImmediate(mesh);
             mesh = Instantiate(sourceMeshFilter.sharedMesh);
             Vector3[] vertices = mesh.vertices;
             for (int i = 0; i < vertices.Length; i++)
@@ -154,9 +155,9 @@ namespace Demo.HoleCore
         {
             holeRadius = toHoleRadius;
             toHoleRadius += radius;
-            if (radius < 0)
+            if (toHoleRadius < 0)
             {
-                radius = 0;
+                toHoleRadius = 0;
             }
             if (setHoleRadiusCoro != null)
             {
