@@ -16,10 +16,10 @@ public class CameraAnimator : MonoBehaviour
 
     public void StartGame()
     {
-        StartCoroutine(IEnumerator());
+        StartCoroutine(IEStartGame());
     }
 
-    IEnumerator IEnumerator()
+    IEnumerator IEStartGame()
     {
         transform.DOMove(new Vector3(hole.transform.position.x, hole.transform.position.y + 5, hole.transform.position.z), 2);
         transform.DORotate(new Vector3(90, 0, 0), 2, RotateMode.Fast);

@@ -16,10 +16,10 @@ public class FoodSkin_Window : MonoBehaviour
 
     private void OnTriggerStay(Collider other)
     {
-        var temp = other.GetComponent<Food>();
-        if (temp && temp.rig.mass <= 10)
+        var food = other.GetComponent<Food>();
+        if (food && food.rig.mass <= 10)
         {
-            temp.rig.AddForce((temp.transform.position - transform.position) * 32);
+            food.rig.AddForce((food.transform.position - transform.position) * 32);
         }
     }
 }

@@ -36,8 +36,8 @@ public class Food_CanCookingFood : Food
         while (cookingAmount>0)
         {
             var index = Random.Range(0, cookingFoodList.Count);
-            var temp=Instantiate(cookingFoodList[index],LevelManager.Instance.holeController.effectPoint.position,Quaternion.identity);
-            LevelManager.Instance.curLevel.SceneFoodList.Add(temp);
+            var cookingFood=Instantiate(cookingFoodList[index],LevelManager.Instance.holeController.effectPoint.position,Quaternion.identity);
+            LevelManager.Instance.curLevel.SceneFoodList.Add(cookingFood);
             LevelManager.Instance.levelCamera.Shake(duration, distance, strength);
             cookingAmount--;
             yield return new WaitForSeconds(cookingTimeInterval);

@@ -52,8 +52,8 @@ public class Food_CanFireFood : Food
         {
             fireEffect.SetActive(true);
             yield return new WaitForSeconds(1.0f);
-            Food temp = Instantiate(firedFood, dropCenter.position, Quaternion.Euler(Random.Range(-360, 360), 0, 0), LevelManager.Instance.curLevel.transform);
-            temp.rig.AddForce(new Vector3(Random.Range(-8, 9), 70, -8) * dropForce);
+            Food food = Instantiate(firedFood, dropCenter.position, Quaternion.Euler(Random.Range(-360, 360), 0, 0), LevelManager.Instance.curLevel.transform);
+            food.rig.AddForce(new Vector3(Random.Range(-8, 9), 70, -8) * dropForce);
             GameManager.Instance.soundManager.Play(clip);
             gameObject.GetComponent<MeshRenderer>().material.SetColor("_Color", color);
             amount--;

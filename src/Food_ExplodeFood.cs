@@ -29,9 +29,9 @@ public class Food_ExplodeFood : Food
     IEnumerator IECreateExplodeFood()
     {
         yield return new WaitForSeconds(explodeDelay);
-        Rigidbody temp = Instantiate(explodeRig, LevelManager.Instance.holeController.holeCenter.position, Quaternion.identity);
-        temp.drag = drag;
-        temp.AddForce(new Vector3(0, explodeForce));
+        Rigidbody explodeBody = Instantiate(explodeRig, LevelManager.Instance.holeController.holeCenter.position, Quaternion.identity);
+        explodeBody.drag = drag;
+        explodeBody.AddForce(new Vector3(0, explodeForce));
         Instantiate(explodeEffect, LevelManager.Instance.holeController.effectPoint.position, Quaternion.identity).DestroyMe();
         GameManager.Instance.soundManager.Play(explodeClip);
     }

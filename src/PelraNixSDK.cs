@@ -30,17 +30,17 @@ public static class PelraNixSDK
 
     public static void CommitLog(string eventName, Dictionary<string, object> eventParams = null)
     {
-        string ConvertParamValue(object ac)
+        string ConvertParamValue(object value)
         {
-            if (ac is string)
+            if (value is string)
             {
-                return string.Format("\"{0}\"", ac);
+                return string.Format("\"{0}\"", value);
             }
-            if (ac is bool)
+            if (value is bool)
             {
-                return (bool)ac ? "true" : "false";
+                return (bool)value ? "true" : "false";
             }
-            return System.Convert.ToString(ac, System.Globalization.CultureInfo.InvariantCulture);
+            return System.Convert.ToString(value, System.Globalization.CultureInfo.InvariantCulture);
         }
 
         string jsonStr;
