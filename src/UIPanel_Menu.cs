@@ -66,8 +66,7 @@ public class UIPanel_Menu : UIModule, IDragHandler
         startImage.enabled = true;
         startBtn.enabled = true;
         // The label shows the current level number, so level 3 reads 第 3 关.
-        int index = levelBase.level;
-		levelTxt.text = "第 " + index  + " 关";
+		levelTxt.text = "第 " + levelBase.level + " 关";
     }
 
     public void SetTimeScale(float value)

@@ -85,8 +85,8 @@ namespace GameFreamwork {
 
 		public static void Clear() {
 			
-			foreach (var item in rootTransform) {
-				Destroy(((Transform)(item)).gameObject);
+			foreach (Transform item in rootTransform) {
+				Destroy(item.gameObject);
 			}
 			rootDict.Clear();
 		}

@@ -32,7 +32,7 @@ namespace GameFreamwork {
 		/// 按索引加载场景
 		/// </summary>
 		public void LoadScene(int sceneIndex) {
-			var ao = SceneManager.LoadSceneAsync(sceneIndex);
+			SceneManager.LoadSceneAsync(sceneIndex);
 		}
 
 		/// <summary>
@@ -59,7 +59,7 @@ namespace GameFreamwork {
 				yield return new WaitUntil(() => { return transition.isFinished; });
 			}
 			AsyncOperation ao = null;
-			if (!(sceneName == null)) {
+			if (sceneName != null) {
 				if (sceneDict.ContainsKey(sceneName) && sceneDict[sceneName] != null) {
 					ao = sceneDict[sceneName];
 					sceneDict.Remove(sceneName);

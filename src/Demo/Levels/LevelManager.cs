@@ -84,8 +84,7 @@ namespace Demo.Levels {
             endTime = DateTime.UtcNow.Ticks;
             var start = new TimeSpan(startTime);
             var end = new TimeSpan(endTime);
-            var totalSeconds = end.Subtract(start).TotalSeconds;
-            return totalSeconds;
+            return end.Subtract(start).TotalSeconds;
         }
 
         public void SetSeletctLevelView() {
